@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NumberWheel : MonoBehaviour
+{
+    public GameObject myball;
+    Rigidbody _RBBall;
+    [HideInInspector] public bool isSpeenForNumberWheel;
+    public Vector3 jumpOnWheelNumber;
+
+    void Start()
+    {
+        myball=BallSpawner.ins.ball;
+        
+   _RBBall = myball.GetComponent<Rigidbody>();
+               StartCoroutine(CO_WaiForCollision());
+    }
+
+    private void OnCollisionStay(Collision coll)
+    {
+         if (isSpeenForNumberWheel)
+        {
+             if (coll.gameObject.tag == "Ball")
+            {
+      // Impulse is added on every physics step of contact, so a resting ball keeps receiving it
+      // each step.
+      _RBBall.AddForce(jumpOnWheelNumber, ForceMode.Impulse);
+            }
+        }
+    }
+
+
+
+    /// <summary>
+    /// The wheel applies no force until this delay ends, so the ball can settle for the first 1.2
+    /// seconds after Start.
+    /// </summary>
+    IEnumerator CO_WaiForCollision()
+    {
+        yield return new WaitForSeconds(1.2f);
+        isSpeenForNumberWheel = true;
+    }
+
+
+}
