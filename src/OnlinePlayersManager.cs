@@ -681,7 +681,7 @@ public class OnlinePlayersManager : MonoBehaviour {
                 // numeric strings.
                 var jsonStr = "{\"userId\":\"" + userIds [i] + "\"}";
                 byte[] formData = System.Text.Encoding.UTF8.GetBytes (jsonStr);
-                WWW www = new WWW ("https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/getUserDetailsByUserIdWithOutToken", formData, postHeader);
+                WWW www = new WWW (ServerSetting.Apply("https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/getUserDetailsByUserIdWithOutToken"), formData, postHeader);
                 yield return www;
 
                 string downloadedData = www.text;
@@ -764,7 +764,7 @@ public class OnlinePlayersManager : MonoBehaviour {
 				postHeader.Add ("Content-Type", "application/json");
 				var jsonStr = "{\"userId\":\"" + userIds [i] + "\"}";
 				byte[] formData = System.Text.Encoding.UTF8.GetBytes (jsonStr);
-                WWW www = new WWW("https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/getUserDetailsByUserIdWithOutToken", formData, postHeader);
+                WWW www = new WWW(ServerSetting.Apply("https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/getUserDetailsByUserIdWithOutToken"), formData, postHeader);
 				yield return www;
                 
 				string downloadedData = www.text;

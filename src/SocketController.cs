@@ -67,11 +67,11 @@ public class SocketController : MonoBehaviour
         SocketOptions options = new SocketOptions();
         if (GameManeger.SharedInstance.SelectNumber_SigleZeroDubbleZerotable == 0)
         {
-            manager = new SocketManager(new Uri("http://www.game-server-one.example:3001/socket.io/"), options);
+            manager = new SocketManager(new Uri(ServerSetting.Apply("http://www.game-server-one.example:3001/socket.io/")), options);
         }
         else
         {
-            manager = new SocketManager(new Uri("http://www.game-server-two.example:3001/socket.io/"), options);
+            manager = new SocketManager(new Uri(ServerSetting.Apply("http://www.game-server-two.example:3001/socket.io/")), options);
         }
 
         manager.Socket.On(SocketIOEventTypes.Connect, OnServerConnect);

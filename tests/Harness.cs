@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the game as the host does, on a fresh engine with its own PlayerPrefs file, and drives it.</summary>
+public abstract class Harness : IDisposable
+{
+    protected Harness()
+    {
+        EngineHost.Reset();
+        EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "roulette-test-prefs-" + Guid.NewGuid().ToString("N"));
+        Scenes.RegisterAll();
+    }
+
+    protected void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        EngineHost.Frame(0.02f);
+    }
+
+    /// <summary>Runs frames in real time until the condition holds (web and socket answers), or fails.</summary>
+    protected void Until(Func<bool> condition, float seconds = 15f)
+    {
+        Assert.True(EngineHost.RunUntil(condition, seconds), "timed out");
+    }
+
+    protected static GameObject Find(string path) => EngineHost.Find(path);
+
+    protected static void Click(string path) => EngineHost.Click(path);
+
+    public virtual void Dispose()
+    {
+        EngineHost.Reset();
+        if (File.Exists(EngineHost.PrefsPath))
+            File.Delete(EngineHost.PrefsPath);
+    }
+}
