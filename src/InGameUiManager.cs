@@ -876,6 +876,7 @@ public class InGameUiManager : MonoBehaviour
         {
             NativeFunctionalityIntegration.SharedInstance.TakeScreenShot();
         }
+        togglePopUP(Screens.SHAREWITHSCRENSHOT, true);
     }
 
     //Called when user want to show in game addsin gameplay

@@ -208,7 +208,7 @@ public class NumberSelectOnBoard : MonoBehaviour
         {
             // In offline play the counter is pinned to 60, which always sits inside the open
             // placement window of above limitForChipPlace_End and below 90.
-            if (GameState.Instance.CURRENT_STATE == GameState.State.OFFLINE)
+            if (GameState.Instance.CURRENT_STATE == GStates.SINGLE_PLAYER)
             {
                 UiManager.SharedInstance.counter = limitForChipPlace_OfflinePlayer;
             }
@@ -572,7 +572,7 @@ public class NumberSelectOnBoard : MonoBehaviour
             !UiManager.SharedInstance.SettingMenuPannal.activeSelf &&
             !UiManager.SharedInstance.newLoadingScreen.activeInHierarchy)
         {
-            if (GameState.Instance.CURRENT_STATE == GameState.State.OFFLINE)
+            if (GameState.Instance.CURRENT_STATE == GStates.SINGLE_PLAYER)
 			{
                 UiManager.SharedInstance.counter = limitForChipPlace_OfflinePlayer;
             }

@@ -817,13 +817,15 @@ public class NumbersColliderScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears this player's amounts on all spots; spots with no other players' chips are destroyed.
-    /// Balance and bet total are left unchanged.
+    /// Clears this player's amounts on all spots (refunded, and taken back on the server); spots with no
+    /// other players' chips are destroyed.
     /// </summary>
     public void CancelAllBets()
     {
         for (int i = 0; i < allChips.Count; i++)
         {
+            if (allChips[i].myAmount > 0)
+                addToCurrentChips(allChips[i].number, allChips[i].myAmount * -1);
             // if chips has Online player multiple chips
             if (allChips[i].onlinePlayersAmount > 0)
             {
@@ -838,6 +840,10 @@ public class NumbersColliderScript : MonoBehaviour
                 i--;
             }
         }
+        availableChips += betAmount;
+        betAmount = 0;
+        chipsOrder.Clear();
+        InGameUiManager.instance.updateAmountText("" + availableChips, "" + betAmount);
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Security;
 using LitJson;
 using DG.Tweening;
-using Facebook.Unity;
 using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -7,13 +7,6 @@ using UnityEngine.UI;
 using System;
 
 
-[System.Serializable]
-public class PLayerDetails
-{
-    public string id, name;
-    public Sprite profilePicture;
-    public long availableCoin;
-}
 
 
 public class OnlinePlayersManager : MonoBehaviour {
@@ -122,7 +115,7 @@ public class OnlinePlayersManager : MonoBehaviour {
         {
             WheelController.Instance.stopBallRotation(true);
         }
-        OnlineGameManager.instance.ToggleRematchTimer("startMatch Method ");
+        OnlineGameManager.instance.ToggleRematchTimer("startMatch Method ", false);
 
         // The match start time is stored so that SpawnPlayer can pass the delayed time to the
         // timer once loading finishes.
@@ -394,13 +387,13 @@ public class OnlinePlayersManager : MonoBehaviour {
         // The id is compared as an integer with the local user id, so a non-numeric id throws
         // here.
         int id = int.Parse(j[0]["body"]["userId"].ToString());
-        // When the local user leaves, only the leave-response timer is stopped. The seat list is
-        // left as it is.
+        // When the local user leaves, the server's answer ends the leave-response timer and goes
+        // back to MainMenu. The seat list is left as it is.
         if (id == GameManeger.SharedInstance.USER_ID)
         {
             if (InGameUiManager.instance != null)
             {
-                InGameUiManager.instance.ToggleTimerForLeaveResponse(false);
+                InGameUiManager.instance.ToggleTimerForLeaveResponse(false, true);
             }
         }
         else

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Facebook.Unity;
 using System.Collections;
 using System.Collections.Generic;
 using System;
@@ -433,7 +432,7 @@ public class Player : MonoBehaviour
 
         switch (icon)
         {
-            case FeedBackIcon.Double:
+            case FeedBackIcon.DoubleBet:
                 iconObject = doubleBetIcon.gameObject;
                 break;
 

@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using UnityEngine.UI;
@@ -136,7 +135,7 @@ public class TableButtonHandles : MonoBehaviour
                 _menuPanel.gameObject.SetActive(false);
                 break;
             case "leave_yes_btn (UnityEngine.GameObject)":
-                SceneManager.LoadSceneAsync("MainScene");
+                SceneManager.LoadSceneAsync("MainMenu");
                 break;
             case "Invite_close_btn (UnityEngine.GameObject)":
                 _invite_friends_panel.gameObject.SetActive(false);

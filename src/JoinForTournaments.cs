@@ -1,0 +1,9 @@
+using System;
+using Newtonsoft.Json;
+
+[Serializable]
+public class JoinForTournaments
+{
+    public string userId;
+    public string tournamentId;
+}

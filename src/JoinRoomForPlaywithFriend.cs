@@ -1,0 +1,9 @@
+using System;
+using Newtonsoft.Json;
+
+[Serializable]
+public class JoinRoomForPlaywithFriend
+{
+    public string userId;
+    public string roomId;
+}

@@ -1,0 +1,8 @@
+using System;
+using Newtonsoft.Json;
+
+[Serializable]
+public class LeaveTableRequestParameter
+{
+    public string userId;
+}

@@ -1,0 +1,9 @@
+using System;
+using Newtonsoft.Json;
+
+[Serializable]
+public class Rematch_OnlineMatch
+{
+    public string userId;
+    public string roomNo;
+}
