@@ -58,7 +58,7 @@ public static class Program
                     EngineHost.TypeText(space < 0 ? rest : rest.Substring(0, space), space < 0 ? "" : rest.Substring(space + 1));
                     break;
                 case "slide": Slide(rest); break;
-                case "tap": EngineHost.Tap(EngineHost.ScreenPointOf(Found(rest))); break;
+                case "tap": EngineHost.TapObject(Found(rest)); break;
                 case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
                 case "pause": EngineHost.Pause(true); break;
                 case "resume": EngineHost.Pause(false); break;

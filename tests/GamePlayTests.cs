@@ -241,8 +241,18 @@ public class GamePlayTests : Harness
     {
         Table(GStates.LIVE);
         Until(() => Ui.matchId != null);
+        if (Ui.counter < 30)
+        {
+            // A match another run opened is nearly over: it ends without bets and the next one opens.
+            string old = Ui.matchId;
+            EngineHost.Advance(Ui.counter + 0.1f);
+            Until(() => BallSpawner.ins.ball.transform.parent == Ui.BallParent);
+            EngineHost.Advance(Ui.spinTime + 3);
+            Click("Canvas/ShowMessageScreen/Ok");
+            Until(() => Ui.matchId != old && !Ui.newLoadingScreen.activeSelf);
+        }
         string match = Ui.matchId;
-        Assert.InRange(Ui.counter, 1, 90);
+        Assert.InRange(Ui.counter, 30, 90);
         Raise();
         Tap("Board/Outside/Red");
         Tap("Board/Numbers/17/17");
@@ -250,7 +260,7 @@ public class GamePlayTests : Harness
 
         EngineHost.Advance(Ui.counter + 0.1f);
         Assert.True(Ui.isConfirmBet);
-        Until(() => Ui.servernumber != null);
+        Until(() => BallSpawner.ins.ball.transform.parent == Ui.BallParent);
         EngineHost.Advance(Ui.spinTime + 3);
         string n = Ui.servernumber;
         int expected = 5000 - 2 + Expected(n, (1, Red), (1, new[] { 17 }));

@@ -166,17 +166,18 @@ public class OnlineTests : Harness
     }
 
     /// <summary>
-    /// One full round: bet 10 on red, the countdown's end submits it, the server's number spins the wheel with the
-    /// camera path, the end screen shows what red won or lost and the server's chips, the history lists the
-    /// number; the rematch starts the next round, where the previous bet is replayed.
+    /// One full round: 10 on red and 10 on 00, the countdown's end submits them, the server's number spins the
+    /// wheel with the camera path, the end screen shows what they won or lost and the server's chips, the history
+    /// lists the number; the rematch starts the next round, where the previous bet is replayed.
     /// </summary>
     [Fact]
-    public void O4_RoundPaysRedAndRematches()
+    public void O4_RoundPaysBetsAndRematches()
     {
         StartOnline();
         long start = Chips;
         Chip(10);
         Bet("red");
+        Bet("00");
         EngineHost.Advance(Timer.instance.GetCurrentTime() + 0.2f);
         Assert.True(Popup(Screens.BET_LOCK));
         Assert.True(Table.IsFinalBetSent());
@@ -187,10 +188,12 @@ public class OnlineTests : Harness
 
         EngineHost.Advance(12.5f);
         Until(() => Popup(Screens.WIN) || Popup(Screens.LOSE), 20);
-        bool red = Reds.Contains(number);
-        Assert.Equal(red, Popup(Screens.WIN));
-        Assert.Equal("10", red ? Text("Canvas/WIN/Image (4)/txtamount") : Text("Canvas/LOSE/Bar/Amount"));
-        Assert.Equal(start + (red ? 10 : -10), Chips);
+        // Red pays 1 to 1, a straight 35 to 1; the screen shows the winnings, or the stakes lost.
+        int win = (Reds.Contains(number) ? 10 : 0) + (number == "00" ? 350 : 0);
+        int lost = 20 - (Reds.Contains(number) ? 10 : 0) - (number == "00" ? 10 : 0);
+        Assert.Equal(win > 0, Popup(Screens.WIN));
+        Assert.Equal("" + (win > 0 ? win : lost), win > 0 ? Text("Canvas/WIN/Image (4)/txtamount") : Text("Canvas/LOSE/Bar/Amount"));
+        Assert.Equal(start + win - lost, Chips);
         Assert.Equal(WheelController.Instance.pocketsParent.Find(number).position, WheelController.Instance.Pawn.transform.position);
         var history = Find("Canvas/In_Game/History").transform;
         Assert.Contains(history.Cast<Transform>(), h => h.GetComponentsInChildren<Text>().Any(t => t.text == number));
@@ -202,7 +205,8 @@ public class OnlineTests : Harness
         EngineHost.Advance(1.5f);
         Click("Canvas/In_Game/BOTTOM/PreviousBet");
         Assert.Equal(10, MyAmount("red"));
-        Assert.Equal(chips - 10, Chips);
+        Assert.Equal(10, MyAmount("00"));
+        Assert.Equal(chips - 20, Chips);
     }
 
     [Fact]
@@ -329,6 +333,7 @@ public class OnlineTests : Harness
         Assert.True(Timer.instance.IsTimeOver());
         Assert.True(WheelController.Instance.ballMesh.enabled);
         Assert.Equal(number, WheelController.Instance.currentNumber);
+        Assert.True(Camera.main.transform.position.y > 30);
     }
 
     [Fact]

@@ -27,8 +27,8 @@ public static class OnlineGameScene
 
     public static void Build()
     {
-        var prefabs = Obj("Prefabs");
-        prefabs.transform.position = new Vector3(0, -500, 0);
+        // Templates for Instantiate, kept out of the scene's play (inactive root).
+        var prefabs = Obj("Prefabs", null, false);
         var chipPrefabs = ChipValues.Select(v => ChipPrefab(v, prefabs)).ToArray();
 
         BuildCamera();

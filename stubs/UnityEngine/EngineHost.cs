@@ -20,7 +20,7 @@ namespace UnityEngine
 
         // clock
         internal static double time, realTime;
-        internal static float deltaTime, unscaledDeltaTime;
+        internal static float deltaTime;
         internal static int frameCount;
         internal static bool inFrame;
 
@@ -30,11 +30,8 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
         static int buildDepth;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly List<string> sceneOrder = new List<string>();
         internal static string activeScene = "";
-        static readonly List<string> loadedScenes = new List<string>();
         static string pendingScene;
-        static LoadSceneMode pendingMode;
         static AsyncOperation pendingOp;
 
         // timers
@@ -57,16 +54,10 @@ namespace UnityEngine
         public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         // ---------------- scenes ----------------
-        public static void RegisterScene(string name, Action build)
-        {
-            if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
-            scenes[name] = build;
-        }
-        internal static int SceneIndex(string name) => sceneOrder.IndexOf(name);
-        internal static string SceneAt(int index) => index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null;
-        internal static IReadOnlyList<string> LoadedScenes => loadedScenes;
+        public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
-        internal static AsyncOperation RequestLoad(string name, LoadSceneMode mode, bool async)
+        /// <summary>SceneManager's loads: at the end of the current frame, or at once between frames unless async.</summary>
+        internal static AsyncOperation RequestLoad(string name, bool async)
         {
             if (name == null || !scenes.ContainsKey(name))
             {
@@ -74,30 +65,22 @@ namespace UnityEngine
                 return null;
             }
             var op = new AsyncOperation();
-            if (!inFrame && !async) { LoadNow(name, mode); op.Complete(); return op; }
-            pendingScene = name; pendingMode = mode; pendingOp = op;
+            if (!inFrame && !async) { LoadNow(name); op.Complete(); return op; }
+            pendingScene = name; pendingOp = op;
             op.progressField = 0.9f;
             return op;
         }
 
-        static void LoadNow(string name, LoadSceneMode mode)
+        /// <summary>Destroys the old scene's roots (DontDestroyOnLoad ones stay), runs the builder, then Awake on what it made.</summary>
+        static void LoadNow(string name)
         {
-            if (mode == LoadSceneMode.Single)
-            {
-                foreach (var r in roots.ToArray())
-                    if (r.sceneField != DontDestroyScene) DestroyNow(r);
-                loadedScenes.Clear();
-            }
-            loadedScenes.Add(name);
-            string before = activeScene;
-            if (mode == LoadSceneMode.Single) activeScene = name;
-            string buildScene = activeScene;
+            foreach (var r in roots.ToArray())
+                if (r.sceneField != DontDestroyScene) DestroyNow(r);
             activeScene = name;
             BeginBuild();
             try { scenes[name](); }
             catch (Exception e) { Debug.LogException(e); }
-            finally { activeScene = buildScene; EndBuild(); }
-            SceneManager.RaiseLoaded(new Scene(name), mode);
+            finally { EndBuild(); }
         }
 
         internal static void BeginBuild() => buildDepth++;
@@ -113,7 +96,7 @@ namespace UnityEngine
         internal static void AddRoot(GameObject go)
         {
             if (go.isAsset || roots.Contains(go)) return;
-            if (go.sceneField == null || go.sceneField != DontDestroyScene) go.sceneField = activeScene;
+            if (go.sceneField != DontDestroyScene) go.sceneField = activeScene;
             roots.Add(go);
         }
         internal static void RemoveRoot(GameObject go) => roots.Remove(go);
@@ -135,8 +118,9 @@ namespace UnityEngine
             return null;
         }
 
-        internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive) =>
-            SceneRoots().SelectMany(r => r.Hierarchy(includeInactive))
+        /// <summary>Components of a type (or GameObjects) on active objects of the loaded scenes.</summary>
+        internal static IEnumerable<Object> FindObjects(Type type) =>
+            SceneRoots().SelectMany(r => r.Hierarchy(false))
                 .SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.GetComponents(type));
 
         internal static void ComponentAdded(Component c)
@@ -159,7 +143,6 @@ namespace UnityEngine
         {
             foreach (var g in Subtree(go))
             {
-                if (g != go && !g.activeSelfField) continue; // its subtree's state did not change: handled by Subtree skipping
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
                 {
                     if (mb.destroyed) continue;
@@ -214,8 +197,6 @@ namespace UnityEngine
                         foreach (var c in g.components) Forget(c);
                         g.destroyed = true;
                     }
-                    if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject is GameObject sel && sel.destroyed)
-                        EventSystem.current.SetSelectedGameObject(null);
                     break;
                 case Transform _:
                     Debug.LogError("Destroying the transform component is not permitted.");
@@ -279,12 +260,13 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
         }
 
-        internal static void CallByName(MonoBehaviour mb, string name, object arg)
+        internal static bool CallByName(MonoBehaviour mb, string name, object arg)
         {
-            var m = FindMethod(mb.GetType(), name, arg == null ? 0 : 1) ?? FindMethod(mb.GetType(), name, 0);
-            if (m == null) return;
+            var m = FindMethod(mb.GetType(), name, 1) ?? FindMethod(mb.GetType(), name, 0);
+            if (m == null) return false;
             try { m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            return true;
         }
 
         // ---------------- Invoke ----------------
@@ -404,7 +386,6 @@ namespace UnityEngine
             try
             {
                 frameCount++;
-                unscaledDeltaTime = dt;
                 deltaTime = dt * Time.timeScale;
                 time += deltaTime;
                 realTime += dt;
@@ -414,7 +395,7 @@ namespace UnityEngine
                     try { a(); } catch (Exception e) { Debug.LogException(e); }
                 }
                 foreach (var b in behaviours.ToArray())
-                    if (!b.started && b.awoken && b.enabledField && !b.destroyed && b.gameObject.activeInHierarchy)
+                    if (!b.started && b.awoken && b.enabledField && !b.destroyed && b.gameObject.activeInHierarchy && !Doomed(b))
                     {
                         b.started = true;
                         Call(b, "Start");
@@ -429,6 +410,15 @@ namespace UnityEngine
                 EndOfFrame();
             }
             finally { inFrame = false; }
+        }
+
+        /// <summary>Queued for destruction (itself, its object or a parent): such a behaviour gets no Start.</summary>
+        static bool Doomed(Component c)
+        {
+            if (destroyQueue.Count == 0) return false;
+            if (destroyQueue.Contains(c)) return true;
+            for (var t = c.transform; !(t is null); t = t.parentField) if (destroyQueue.Contains(t.gameObject)) return true;
+            return false;
         }
 
         static void ForEachLive(string message)
@@ -449,13 +439,13 @@ namespace UnityEngine
                 foreach (var o in list) DestroyNow(o);
             }
             if (QuitAsked && !quitHandled) Quit();
-            if (pendingScene != null && (pendingOp == null || pendingOp.allowSceneActivation))
+            if (pendingScene != null && pendingOp.allowSceneActivation)
             {
-                var (name, mode, op) = (pendingScene, pendingMode, pendingOp);
+                var (name, op) = (pendingScene, pendingOp);
                 pendingScene = null; pendingOp = null;
                 inFrame = false;
-                LoadNow(name, mode);
-                op?.Complete();
+                LoadNow(name);
+                op.Complete();
             }
         }
 
@@ -506,10 +496,10 @@ namespace UnityEngine
             coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
             while (posted.TryDequeue(out _)) { }
             inputSteps.Clear(); keysNext.Clear(); Input.ResetState();
-            time = realTime = 0; deltaTime = unscaledDeltaTime = 0; frameCount = 0;
+            time = realTime = 0; deltaTime = 0; frameCount = 0;
             Time.timeScale = 1f;
-            AudioListener.pause = false; AudioListener.volume = 1f;
-            loadedScenes.Clear(); activeScene = ""; pendingScene = null; pendingOp = null;
+            AudioListener.pause = false;
+            activeScene = ""; pendingScene = null; pendingOp = null;
             QuitRequested = false; QuitAsked = false; quitHandled = false;
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             EventSystem.currentField = null;
@@ -565,8 +555,31 @@ namespace UnityEngine
             inputSteps.Enqueue(() => Input.SetTouch(screenPoint, TouchPhase.Ended));
         }
 
+        /// <summary>Presses at `from`, moves over `frames` frames and releases at `to` (a drag; a short one is a fling).</summary>
+        public static void Drag(Vector3 from, Vector3 to, int frames)
+        {
+            inputSteps.Enqueue(() => Input.SetTouch(from, TouchPhase.Began));
+            for (int i = 1; i <= frames; i++)
+            {
+                var p = Vector3.Lerp(from, to, (float)i / frames);
+                inputSteps.Enqueue(() => Input.SetTouch(p, TouchPhase.Moved));
+            }
+            inputSteps.Enqueue(() => Input.SetTouch(to, TouchPhase.Ended));
+        }
+
+        /// <summary>Taps an object at its screen point; a UI Button under it is clicked on release, as the event system does.</summary>
+        public static void TapObject(GameObject go)
+        {
+            Tap(ScreenPointOf(go));
+            var button = go.GetComponent<Button>();
+            if (button != null)
+                inputSteps.Enqueue(() => { if (button && button.interactable) { EventSystem.current?.SetSelectedGameObject(go); button.onClick.Invoke(); } });
+        }
+
+        /// <summary>A UI object's position is already its screen point (an overlay canvas); others go through Camera.main.</summary>
         public static Vector3 ScreenPointOf(GameObject go)
         {
+            if (go.GetComponent<Graphic>() != null) return go.transform.position;
             var cam = Camera.main ?? throw new InvalidOperationException("no main camera");
             return cam.WorldToScreenPoint(go.transform.position);
         }
@@ -585,7 +598,6 @@ namespace UnityEngine
             quitHandled = true;
             foreach (var b in behaviours.ToArray())
                 if (b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnApplicationQuit");
-            try { Application.RaiseQuitting(); } catch (Exception e) { Debug.LogException(e); }
             QuitRequested = true;
         }
     }
@@ -642,7 +654,7 @@ namespace UnityEngine
             map[src] = go;
             map[src.transform] = go.transform;
             go.transform.CopyLocal(src.transform);
-            if (src.transform is RectTransform sr && go.transform is RectTransform dr) dr.CopyRect(sr);
+            ((RectTransform)go.transform).sizeDelta = ((RectTransform)src.transform).sizeDelta;
             if (!(parent is null)) go.transform.AttachRaw(parent);
             foreach (var c in src.components)
                 if (!(c is Transform) && !c.destroyed) map[c] = go.CreateComponent(c.GetType());

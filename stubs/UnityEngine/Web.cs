@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine: WWW, WWWForm (UnityEngine) and UnityWebRequest (UnityEngine.Networking), handing on to
 // one HttpClient. Requests complete asynchronously; the result lands on the main thread at the start of a frame.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -16,8 +15,6 @@ namespace UnityEngine
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) =>
-            AddField(fieldName, Convert.ToBase64String(contents ?? new byte[0]));
         public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
         /// <summary>application/x-www-form-urlencoded body.</summary>
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
@@ -32,7 +29,6 @@ namespace UnityEngine
             public long status;
             public string reason;
             public byte[] body = new byte[0];
-            public Dictionary<string, string> headers = new Dictionary<string, string>();
             public string networkError;
         }
 
@@ -62,7 +58,6 @@ namespace UnityEngine
                     r.status = (long)resp.StatusCode;
                     r.reason = resp.ReasonPhrase;
                     r.body = await resp.Content.ReadAsByteArrayAsync();
-                    foreach (var h in resp.Headers.Concat(resp.Content.Headers)) r.headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
                 }
                 catch (OperationCanceledException) { r.networkError = "Request timeout"; }
                 catch (Exception e) { r.networkError = e is HttpRequestException ? "Cannot connect to destination host" : e.Message; }
@@ -79,67 +74,47 @@ namespace UnityEngine
         public string url { get; }
         public WWW(string url) { this.url = url; Http.Send("GET", url, null, null, 0, r => result = r); }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, new Dictionary<string, string>()) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
             Http.Send(postData == null ? "GET" : "POST", url, postData, headers, 0, r => result = r);
         }
         public bool isDone => result != null;
-        public float progress => isDone ? 1f : 0f;
-        public float uploadProgress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
         public byte[] bytes => result?.body ?? new byte[0];
-        public int bytesDownloaded => bytes.Length;
         public string text => isDone ? Encoding.UTF8.GetString(result.body) : "";
+        /// <summary>Null on success; the status line for an HTTP error, else why it could not connect.</summary>
         public string error => !isDone ? null : result.networkError ?? (result.status >= 400 ? result.status + " " + result.reason : null);
-        public Dictionary<string, string> responseHeaders => result?.headers ?? new Dictionary<string, string>();
+        /// <summary>The image's size read from the reply (Unity shows a red "?" 8x8 texture when it is no image).</summary>
         public Texture2D texture
         {
             get
             {
-                if (tex == null) { tex = new Texture2D(2, 2); if (isDone && !tex.LoadImage(result.body)) tex = new Texture2D(8, 8) { name = "?" }; }
+                if (tex == null) { tex = new Texture2D(8, 8); if (isDone) tex.LoadImage(result.body); }
                 return tex;
             }
         }
-        public Texture2D textureNonReadable => texture;
         public void LoadImageIntoTexture(Texture2D t) { if (isDone) t.LoadImage(result.body); }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
         public void Dispose() { }
     }
 }
 
 namespace UnityEngine.Networking
 {
-    public class UploadHandler : IDisposable
+    public class UploadHandler
     {
         public byte[] data { get; protected set; }
         public string contentType { get; set; }
-        public void Dispose() { }
     }
     public class UploadHandlerRaw : UploadHandler { public UploadHandlerRaw(byte[] data) { this.data = data; } }
 
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         internal byte[] bytes;
         public byte[] data => bytes;
         public string text => bytes == null ? "" : Encoding.UTF8.GetString(bytes);
-        public bool isDone { get; internal set; }
-        public void Dispose() { }
     }
     public class DownloadHandlerBuffer : DownloadHandler { }
-    public class DownloadHandlerTexture : DownloadHandler
-    {
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
-        public Texture2D texture { get { var t = new Texture2D(2, 2); if (bytes != null) t.LoadImage(bytes); return t; } }
-        public static Texture2D GetContent(UnityWebRequest www) => ((DownloadHandlerTexture)www.downloadHandler).texture;
-    }
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerTexture(), null);
-    }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
@@ -149,9 +124,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE";
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
-        Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
         UnityWebRequestAsyncOperation op;
 
         public string url { get; set; }
@@ -159,52 +132,25 @@ namespace UnityEngine.Networking
         public int timeout { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public bool useHttpContinue { get; set; }
-        public int redirectLimit { get; set; } = 32;
         public long responseCode { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
         public bool isDone => result != Result.InProgress;
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
-        public float downloadProgress => isDone ? 1f : 0f;
-        public float uploadProgress => isDone ? 1f : 0f;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         { this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
 
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
-        public static UnityWebRequest Post(string uri, WWWForm form)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data) { contentType = "application/x-www-form-urlencoded" });
-            return r;
-        }
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET", new DownloadHandlerBuffer(), null);
+        public static UnityWebRequest Post(string uri, WWWForm form) =>
+            new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data) { contentType = "application/x-www-form-urlencoded" });
         /// <summary>As Unity 2019: the string is sent url-escaped as a form body.</summary>
         public static UnityWebRequest Post(string uri, string postData) =>
-            new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(),
+            new UnityWebRequest(uri, "POST", new DownloadHandlerBuffer(),
                 new UploadHandlerRaw(Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData ?? ""))) { contentType = "application/x-www-form-urlencoded" });
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var f = new WWWForm();
-            foreach (var kv in formFields) f.AddField(kv.Key, kv.Value);
-            return Post(uri, f);
-        }
-        public static UnityWebRequest Put(string uri, string bodyData) => Put(uri, Encoding.UTF8.GetBytes(bodyData ?? ""));
-        public static UnityWebRequest Put(string uri, byte[] bodyData) =>
-            new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
-        public string GetRequestHeader(string name) => headers.TryGetValue(name, out var v) ? v : null;
-        public string GetResponseHeader(string name) => responseHeaders.TryGetValue(name.ToUpperInvariant(), out var v) ? v : null;
-        public Dictionary<string, string> GetResponseHeaders() => responseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -215,12 +161,11 @@ namespace UnityEngine.Networking
                 h["Content-Type"] = uploadHandler.contentType;
             Http.Send(method, url, uploadHandler?.data, h, timeout, r =>
             {
-                responseHeaders = r.headers;
                 if (r.networkError != null) { result = Result.ConnectionError; error = r.networkError; }
                 else
                 {
                     responseCode = r.status;
-                    if (downloadHandler != null) { downloadHandler.bytes = r.body; downloadHandler.isDone = true; }
+                    if (downloadHandler != null) downloadHandler.bytes = r.body;
                     if (r.status >= 400) { result = Result.ProtocolError; error = "HTTP/1.1 " + r.status + " " + r.reason; }
                     else result = Result.Success;
                 }
@@ -228,8 +173,6 @@ namespace UnityEngine.Networking
             });
             return op;
         }
-        [Obsolete] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
-        public void Abort() { }
         public void Dispose() { }
     }
 }
