@@ -101,7 +101,7 @@ public static class Program
         var text = t.GetComponent<Text>();
         if (text != null && !string.IsNullOrEmpty(text.text))
             Console.WriteLine(path + ": " + text.text);
-        else if (t.parent != null && t.GetComponent<Button>() == null && (t.childCount > 0 || t.parent.parent == null && t.GetComponents<Component>().Length == 1))
+        else if (t.parent != null && t.GetComponent<Button>() == null && (t.childCount > 0 || t.GetComponents<Component>().Length == 1))
             Console.WriteLine(path);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), path + "/" + t.GetChild(i).name);

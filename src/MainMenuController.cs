@@ -614,8 +614,8 @@ public class MainMenuController : MonoBehaviour
 
     public void AdjustMusic(float value)
     {
-        // Only the music source at index 0 changes, and the new value is not copied into
-        // GameManeger here.
+        // Only the music source at index 0 changes.
+        GameManeger.SharedInstance.musicVolume = value;
         SoundController.Instance.AllSound[0].volume = value;
         PlayerPrefs.SetFloat("musicVolume", value);
     }

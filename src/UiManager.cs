@@ -658,7 +658,8 @@ public class UiManager : MonoBehaviour
         StartCoroutine(Post("getMatchId", request, result =>
         {
             matchId = (string)result["matchId"];
-            counter = (float)result["remainingTime"];
+            // A second short of the match's end, so the bets submitted when the counter ends reach the server in time.
+            counter = (float)result["remainingTime"] - 1;
             isLastCall = false;
             isCounting = true;
             SoundController.Instance.PlayPlace_Your_Bet_Sound();

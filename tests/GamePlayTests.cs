@@ -51,11 +51,15 @@ public class GamePlayTests : Harness
     /// <summary>A tap on a chip of the row (near its centre): the row brings it one slot nearer the centre.</summary>
     static void TapChip(string value)
     {
-        string path = "Canvas/Bottom/Scroller/Content/" + value;
-        EngineHost.Tap(Find(path).transform.position);
-        EngineHost.Frame(0.05f);
-        Click(path);
+        EngineHost.TapObject(Find("Canvas/Bottom/Scroller/Content/" + value));
         EngineHost.Advance(2f);
+    }
+
+    /// <summary>The chip of the row nearest its centre.</summary>
+    static string Centred()
+    {
+        var scroller = Find("Canvas/Bottom/Scroller").transform;
+        return scroller.GetComponent<Scroller>().childObject.OrderBy(c => Mathf.Abs(c.position.x - scroller.position.x)).First().tag;
     }
 
     static string Label(string place) => Find(place).transform.GetChild(0).GetChild(1).GetComponent<TextMesh>().text;
@@ -93,9 +97,27 @@ public class GamePlayTests : Harness
         TapChip("10");
         TapChip("25");
         Assert.Equal("25", Nsb.getSelectChipUi);
+
+        // A drag along the row and a fling back move the chips; the chip left in the centre is the one placed.
+        var row = Find("Canvas/Bottom/Scroller/Content").transform;
+        float x = row.position.x;
+        EngineHost.Drag(new Vector3(620, 120), new Vector3(420, 120), 10);
+        EngineHost.Advance(5f);
+        Assert.NotEqual(x, row.position.x);
+        string dragged = Centred();
+        Assert.NotEqual("25", dragged);
+        Assert.Equal(dragged, Nsb.getSelectChipUi);
+        x = row.position.x;
+        EngineHost.Drag(new Vector3(420, 120), new Vector3(620, 120), 2);
+        EngineHost.Advance(5f);
+        Assert.NotEqual(x, row.position.x);
+        Assert.NotEqual(dragged, Centred());
+        Assert.Equal(Centred(), Nsb.getSelectChipUi);
+
+        string placed = Centred();
         Raise();
         Tap("Board/Numbers/17/17");
-        Assert.Equal("25", Label("Board/Numbers/17/17"));
+        Assert.Equal(placed, Label("Board/Numbers/17/17"));
     }
 
     [Fact]

@@ -239,6 +239,8 @@ public class MainMenuTests : Harness
         Assert.Equal(0.6f, sounds[0].volume);
         for (int i = 1; i < sounds.Length; i++)
             Assert.Equal(0.3f, sounds[i].volume);
+        Load("MainMenu");
+        Assert.Equal(0.6f, sounds[0].volume);
 
         Restart();
         EngineHost.Frame(0.02f);

@@ -158,10 +158,12 @@ public class MenuWebTests : Harness
         Assert.Equal("5000", rows.GetChild(0).Find("Amount").GetComponent<Text>().text);
         Assert.Equal("5000", Menu.Earned_Amount.text);
 
-        Click("Canvas/transictionHistoryPanel/HistroyNextButton");
+        Click("Canvas/MainMenuPannal/transictionHistoryPanel/HistroyNextButton");
         Assert.Equal(1, Menu.current_page);
         EngineHost.Advance(1f);
         Assert.Equal(0, rows.childCount);
+        Click("Canvas/MainMenuPannal/transictionHistoryPanel/CloseButtonInHistory");
+        Assert.False(Menu.transictionHistoryPanel.activeInHierarchy);
     }
 
     [Fact]
@@ -171,7 +173,7 @@ public class MenuWebTests : Harness
         Transform rows = Menu.HistoryPrefabParent.transform;
         Click("Canvas/MainMenuPannal/TransictionHistoryButton");
         Until(() => rows.childCount == 1);
-        Click("Canvas/transictionHistoryPanel/HistroyPreviousButton");
+        Click("Canvas/MainMenuPannal/transictionHistoryPanel/HistroyPreviousButton");
         Assert.Equal(0, Menu.current_page);
         EngineHost.Frame(0.02f);
         Until(() => rows.childCount == 1);

@@ -315,12 +315,7 @@ public static class GamePlayScene
         var tbh = root.AddComponent<TableButtonHandles>();
         foreach (var field in new[] { "Store_sprite", "Disabled_Srpite", "Free_sprite", "GoldSprite", "TopEnabled", "TopDisabled" })
             SetPrivate(tbh, field, Blank(field));
-        GameObject B(string name, GameObject parent)
-        {
-            var button = Button(name, parent, tbh.HandleButtons);
-            button.image = button.GetComponent<Image>();
-            return button.gameObject;
-        }
+        GameObject B(string name, GameObject parent) => Button(name, parent, tbh.HandleButtons).gameObject;
 
         B("Chat_btn", root);
         B("Btn4", root);

@@ -144,7 +144,8 @@ public static partial class MainMenuScene
         Case("WatchAdButtonInSpinWheel", mmc.SpinPanel);
         Button("Back", mmc.SpinPanel, mmc.BackButtonCodeHandel);
 
-        var history = mmc.transictionHistoryPanel = Panel("transictionHistoryPanel", canvas);
+        // Over the main menu, so CloseButtonInHistory (DetactiveAllPannal) closes it with the menu.
+        var history = mmc.transictionHistoryPanel = Panel("transictionHistoryPanel", menu);
         mmc.HistoryPrefabParent = Obj("HistoryPrefabParent", history);
         Button("HistroyNextButton", history, mmc.HistroyNextButton);
         Button("HistroyPreviousButton", history, mmc.HistroyPreviousButton);
@@ -160,7 +161,7 @@ public static partial class MainMenuScene
         Case("MenuRefreshButton", topUps);
         Button("RecievTopUp", topUps, mmc.RecievTopUp);
         Button("RejectTopUp", topUps, mmc.RejectTopUp);
-        Button("Close", topUps, () => { topUps.SetActive(false); mmc.MainMenuPannal.SetActive(true); });
+        Button("Close", topUps, () => { topUps.SetActive(false); history.SetActive(false); mmc.MainMenuPannal.SetActive(true); });
 
         var transfer = mmc.PointtablePopup = Panel("PointtablePopup", canvas);
         mmc._AccountNumber = Input("AccountNumber", transfer);

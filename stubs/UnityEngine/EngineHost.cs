@@ -570,10 +570,14 @@ namespace UnityEngine
         /// <summary>Taps an object at its screen point; a UI Button under it is clicked on release, as the event system does.</summary>
         public static void TapObject(GameObject go)
         {
-            Tap(ScreenPointOf(go));
+            var p = ScreenPointOf(go);
             var button = go.GetComponent<Button>();
-            if (button != null)
-                inputSteps.Enqueue(() => { if (button && button.interactable) { EventSystem.current?.SetSelectedGameObject(go); button.onClick.Invoke(); } });
+            inputSteps.Enqueue(() => Input.SetTouch(p, TouchPhase.Began));
+            inputSteps.Enqueue(() =>
+            {
+                Input.SetTouch(p, TouchPhase.Ended);
+                if (button && button.interactable) { EventSystem.current?.SetSelectedGameObject(go); button.onClick.Invoke(); }
+            });
         }
 
         /// <summary>A UI object's position is already its screen point (an overlay canvas); others go through Camera.main.</summary>
