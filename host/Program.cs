@@ -98,9 +98,9 @@ public static class Program
     {
         if (!t.gameObject.activeInHierarchy)
             return;
-        var text = t.GetComponent<Text>();
-        if (text != null && !string.IsNullOrEmpty(text.text))
-            Console.WriteLine(path + ": " + text.text);
+        var text = t.GetComponent<Text>()?.text ?? t.GetComponent<TextMesh>()?.text;
+        if (!string.IsNullOrEmpty(text))
+            Console.WriteLine(path + ": " + text);
         else if (t.parent != null && t.GetComponent<Button>() == null && (t.childCount > 0 || t.GetComponents<Component>().Length == 1))
             Console.WriteLine(path);
         for (int i = 0; i < t.childCount; i++)
