@@ -22,6 +22,14 @@ public static class SceneKit
         return Obj(name, parent, active).AddComponent<T>();
     }
 
+    /// <summary>A blank placeholder sprite for art the scripts swap or compare.</summary>
+    public static Sprite Blank(string name)
+    {
+        var s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100);
+        s.name = name;
+        return s;
+    }
+
     public static Text Label(string name, GameObject parent, string text = "")
     {
         var t = Add<Text>(name, parent);

@@ -26,13 +26,6 @@ public static class GamePlayScene
     static void SetPrivate(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 
-    static Sprite Blank(string name)
-    {
-        var s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100);
-        s.name = name;
-        return s;
-    }
-
     public static void Build()
     {
         Add<EventSystem>("EventSystem");

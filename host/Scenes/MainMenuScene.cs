@@ -39,13 +39,6 @@ public static partial class MainMenuScene
 
     static GameObject Panel(string name, GameObject parent, bool active = false) => Obj(name, parent, active);
 
-    static Sprite Blank(string name)
-    {
-        var s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100);
-        s.name = name;
-        return s;
-    }
-
     /// <summary>Makes a DontDestroyOnLoad object with a T unless one is alive; returns the new one (null when kept).</summary>
     static T Keep<T>(T existing, string name) where T : Component
     {

@@ -75,13 +75,6 @@ public static class OnlineGameScene
         return chip;
     }
 
-    static Sprite Blank(string name)
-    {
-        var s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100);
-        s.name = name;
-        return s;
-    }
-
     static Button Event(string name, GameObject parent, BUTTON_EVENT e)
     {
         var b = Button(name, parent);
