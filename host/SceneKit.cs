@@ -30,6 +30,23 @@ public static class SceneKit
         return s;
     }
 
+    /// <summary>The chip row (Scroller) with its front and faded back rows and the carousel's speeds.</summary>
+    public static Scroller ChipRow(GameObject parent, float distanceFromMiddleToScale)
+    {
+        var scroller = Add<Scroller>("Scroller", parent);
+        scroller.objectToScroll = Add<RectTransform>("Content", scroller.gameObject);
+        scroller.backgroundObjectToScroll = Add<RectTransform>("Background", scroller.gameObject);
+        scroller.SPEED = 10;
+        scroller.MAX_SPEED = 100;
+        scroller.REDUCING_SPEED = 0.9f;
+        scroller.MINIMUM_REQUIRE_SPEED_TO_REDUCE_SPEED = 1;
+        scroller.DISTANCE_FROM_MIDDLE_TO_SCALE = distanceFromMiddleToScale;
+        scroller.MAX_SCALE = 1.4f;
+        scroller.CENTER_MOVE_SPEED = 1;
+        scroller.backgroundChipsColor = new Color(1, 1, 1, 0.5f);
+        return scroller;
+    }
+
     public static Text Label(string name, GameObject parent, string text = "")
     {
         var t = Add<Text>(name, parent);

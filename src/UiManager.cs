@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DG.Tweening;
 
@@ -626,28 +624,19 @@ public class UiManager : MonoBehaviour
     #endregion
 
     #region live
+    /// <summary>A live call through WebServices.Post, with the table's loading screen up until it is answered.</summary>
     IEnumerator Post(string api, object body, Action<JToken> onSuccess, Action onRefused)
     {
         newLoadingScreen.SetActive(true);
-        Dictionary<string, string> postHeader = new Dictionary<string, string>();
-        postHeader.Add("Content-Type", "application/json");
-        postHeader.Add("token", GameManeger.SharedInstance.Token);
-        string jsonStr = JsonConvert.SerializeObject(body);
-        LogHandller.Log(api + " request = " + jsonStr);
-        WWW www = new WWW(ServerSetting.Apply(WebServices.instance.BaseUrl + api), Encoding.UTF8.GetBytes(jsonStr), postHeader);
-        yield return www;
-        LogHandller.Log(api + " response = " + www.text);
-        newLoadingScreen.SetActive(false);
-        JObject reply = string.IsNullOrEmpty(www.text) ? null : JObject.Parse(www.text);
-        if (reply != null && (int)reply["status"] == 1)
+        yield return WebServices.instance.Post(api, body, reply =>
         {
+            newLoadingScreen.SetActive(false);
             onSuccess(reply["resultObject"]);
-        }
-        else
+        }, () =>
         {
-            ONShowMesasageSceen("Message", reply == null ? "Server is under maintenance or internet connection not available." : (string)reply["message"]);
+            newLoadingScreen.SetActive(false);
             onRefused();
-        }
+        });
     }
 
     /// <summary>Joins the open live match: betting runs until its 90 seconds end.</summary>

@@ -31,9 +31,9 @@ public class WebServices : MonoBehaviour
 
     /// <summary>
     /// Posts body as JSON. A reply with status 1 goes to onSuccess; any other reply shows the
-    /// server's message (no reply, the connection message) and then runs onRefused.
+    /// server's message (no reply, the connection message) on the scene's message screen and then runs onRefused.
     /// </summary>
-    IEnumerator Post(string api, object body, Action<JObject> onSuccess, Action onRefused = null)
+    public IEnumerator Post(string api, object body, Action<JObject> onSuccess, Action onRefused = null)
     {
         Dictionary<string, string> postHeader = new Dictionary<string, string>();
         postHeader.Add("Content-Type", "application/json");
@@ -68,6 +68,10 @@ public class WebServices : MonoBehaviour
         {
             InGameUiManager.instance.togglePopUP(Screens.LOADING, false);
             InGameUiManager.instance.showMessage(message);
+        }
+        else if (UiManager.SharedInstance != null)
+        {
+            UiManager.SharedInstance.ONShowMesasageSceen("Message", message);
         }
     }
 

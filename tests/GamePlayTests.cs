@@ -17,13 +17,11 @@ public class GamePlayTests : Harness
 {
     static UiManager Ui => UiManager.SharedInstance;
     static NumberSelectOnBoard Nsb => NumberSelectOnBoard.NumberIns;
-    static GameManeger Gm => GameManeger.SharedInstance;
     static readonly int[] Red = { 1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36 };
 
     void Table(GStates mode, string points = null)
     {
-        Load("MainMenu");
-        EngineHost.Advance(0.6f);
+        StartMenu();
         WebServices.instance.Register(false, "g" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com", "pw", true);
         Until(() => Gm.Token != "" && WebServices.instance.GetChipsCriterias() != null);
         GameState.Instance.CURRENT_STATE = mode;
@@ -65,7 +63,6 @@ public class GamePlayTests : Harness
     static string Label(string place) => Find(place).transform.GetChild(0).GetChild(1).GetComponent<TextMesh>().text;
     static int Chips(string place) => Find(place).transform.childCount;
     static bool Lit(int n) => Nsb.SelectedEffectObj[n].GetComponent<MeshRenderer>().enabled;
-    static string Text(string path) => Find(path).GetComponent<Text>().text;
 
     static long ServerChips()
     {

@@ -28,7 +28,26 @@ public abstract class Harness : IDisposable
         Assert.True(EngineHost.RunUntil(condition, seconds), "timed out");
     }
 
+    /// <summary>Loads the menu and lets GoTOLoginScreen run.</summary>
+    protected void StartMenu()
+    {
+        Load("MainMenu");
+        EngineHost.Advance(0.6f);
+    }
+
+    protected static GameManeger Gm => GameManeger.SharedInstance;
+
     protected static GameObject Find(string path) => EngineHost.Find(path);
+
+    protected static bool Active(string path) => Find(path).activeInHierarchy;
+
+    protected static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
+
+    protected static void Key(KeyCode key)
+    {
+        EngineHost.PressKey(key);
+        EngineHost.Frame(0.02f);
+    }
 
     protected static void Click(string path) => EngineHost.Click(path);
 

@@ -6,9 +6,6 @@ using Xunit;
 public class MainMenuTests : Harness
 {
     static MainMenuController Menu => MainMenuController.Instance;
-    static GameManeger Gm => GameManeger.SharedInstance;
-    static bool Active(string path) => Find(path).activeInHierarchy;
-    static string Text(string path) => Find(path).GetComponent<Text>().text;
 
     /// <summary>What the stand-ins log (to the console) while a runs.</summary>
     static string Logged(System.Action a)
@@ -25,19 +22,6 @@ public class MainMenuTests : Harness
             System.Console.SetOut(console);
         }
         return log.ToString();
-    }
-
-    static void Key(KeyCode key)
-    {
-        EngineHost.PressKey(key);
-        EngineHost.Frame(0.02f);
-    }
-
-    /// <summary>Loads the menu and lets GoTOLoginScreen run.</summary>
-    void StartMenu()
-    {
-        Load("MainMenu");
-        EngineHost.Advance(0.6f);
     }
 
     /// <summary>Opens the main menu without a server (OTP login).</summary>

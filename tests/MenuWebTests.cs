@@ -17,27 +17,17 @@ using Xunit;
 public class MenuWebTests : Harness
 {
     static MainMenuController Menu => MainMenuController.Instance;
-    static GameManeger Gm => GameManeger.SharedInstance;
-    static bool Active(string path) => Find(path).activeInHierarchy;
-    static string Text(string path) => Find(path).GetComponent<Text>().text;
     static long Points => long.Parse(Gm.GamePoints);
     const string Message = "Canvas/ShowMessageScreen/Description";
 
     readonly List<SocketManager> friends = new List<SocketManager>();
-
-    static void Key(KeyCode key)
-    {
-        EngineHost.PressKey(key);
-        EngineHost.Frame(0.02f);
-    }
 
     static string NewEmail() => "t" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com";
 
     /// <summary>Starts the menu and signs a new account up through WebServices (the daily reward then shows).</summary>
     string SignUp()
     {
-        Load("MainMenu");
-        EngineHost.Advance(0.6f);
+        StartMenu();
         string email = NewEmail();
         WebServices.instance.Register(false, email, "pw", true);
         Until(() => Gm.Email == email && Menu.DailyReward_Panal.activeSelf && !Active("Canvas/loadingPannal"));

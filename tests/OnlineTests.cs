@@ -13,9 +13,6 @@ public class OnlineTests : Harness
 {
     static NumbersColliderScript Table => NumbersColliderScript.instance;
     static InGameUiManager Ui => InGameUiManager.instance;
-    static GameManeger Gm => GameManeger.SharedInstance;
-    static bool Active(string path) => Find(path).activeInHierarchy;
-    static string Text(string path) => Find(path).GetComponent<Text>().text;
     static Player Seat(int i) => Find("Players/Player" + (i + 1)).GetComponent<Player>();
     static GameObject Place(string name) => Table.transform.Find(name).gameObject;
     static long Chips => long.Parse(Text("Canvas/In_Game/BOTTOM/TotalAmount"));
@@ -24,8 +21,7 @@ public class OnlineTests : Harness
 
     void Login()
     {
-        Load("MainMenu");
-        EngineHost.Advance(0.6f);
+        StartMenu();
         Click("Canvas/LoginPannal/LoginmenuLogin");
         Until(() => Gm.Token != "" && WebServices.instance.GetChipsCriterias() != null);
         if (Active("Canvas/DailyReward_Panal"))

@@ -277,19 +277,9 @@ public static class GamePlayScene
     /// <summary>The chip row at the screen's bottom centre, scaled as a 1920-wide canvas on this screen; each chip named and tagged by its value.</summary>
     static void BuildScroller(GameObject bottom)
     {
-        var scroller = Add<Scroller>("Scroller", bottom);
+        var scroller = ChipRow(bottom, 140);
         scroller.transform.position = new Vector3(Screen.width / 2f, 120, 0);
         scroller.transform.localScale = Vector3.one * (Screen.width / 1920f);
-        scroller.objectToScroll = Add<RectTransform>("Content", scroller.gameObject);
-        scroller.backgroundObjectToScroll = Add<RectTransform>("Background", scroller.gameObject);
-        scroller.SPEED = 10;
-        scroller.MAX_SPEED = 100;
-        scroller.REDUCING_SPEED = 0.9f;
-        scroller.MINIMUM_REQUIRE_SPEED_TO_REDUCE_SPEED = 1;
-        scroller.DISTANCE_FROM_MIDDLE_TO_SCALE = 140;
-        scroller.MAX_SCALE = 1.4f;
-        scroller.CENTER_MOVE_SPEED = 1;
-        scroller.backgroundChipsColor = new Color(1, 1, 1, 0.5f);
         foreach (int v in ChipValues)
         {
             var chip = Add<RectTransform>(v.ToString(), scroller.objectToScroll.gameObject);

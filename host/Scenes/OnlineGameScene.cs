@@ -194,17 +194,7 @@ public static class OnlineGameScene
 
     static void BuildScroller(GameObject bottom)
     {
-        var scroller = Add<Scroller>("Scroller", bottom);
-        scroller.objectToScroll = Add<RectTransform>("Content", scroller.gameObject);
-        scroller.backgroundObjectToScroll = Add<RectTransform>("Background", scroller.gameObject);
-        scroller.SPEED = 10;
-        scroller.MAX_SPEED = 100;
-        scroller.REDUCING_SPEED = 0.9f;
-        scroller.MINIMUM_REQUIRE_SPEED_TO_REDUCE_SPEED = 1;
-        scroller.DISTANCE_FROM_MIDDLE_TO_SCALE = 250;
-        scroller.MAX_SCALE = 1.4f;
-        scroller.CENTER_MOVE_SPEED = 1;
-        scroller.backgroundChipsColor = new Color(1, 1, 1, 0.5f);
+        var scroller = ChipRow(bottom, 250);
         for (int i = 0; i < ChipValues.Length; i++)
         {
             var chip = Add<RectTransform>("" + ChipValues[i], scroller.objectToScroll.gameObject);
