@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -31,16 +30,8 @@ public static class Program
             EngineHost.Post(EngineHost.Quit);
         }) { IsBackground = true };
         reader.Start();
-        var clock = Stopwatch.StartNew();
-        double last = 0;
         // Stops when the game calls Application.Quit, on quit, or when standard input ends.
-        while (!EngineHost.QuitRequested)
-        {
-            Thread.Sleep(5);
-            double now = clock.Elapsed.TotalSeconds;
-            EngineHost.Frame((float)(now - last));
-            last = now;
-        }
+        EngineHost.RunUntil(() => EngineHost.QuitRequested, float.MaxValue);
         return 0;
     }
 
@@ -57,7 +48,10 @@ public static class Program
                     int space = rest.IndexOf(' ');
                     EngineHost.TypeText(space < 0 ? rest : rest.Substring(0, space), space < 0 ? "" : rest.Substring(space + 1));
                     break;
-                case "slide": Slide(rest); break;
+                case "slide":
+                    int last = rest.LastIndexOf(' ');
+                    EngineHost.Slide(rest.Substring(0, last), float.Parse(rest.Substring(last + 1), System.Globalization.CultureInfo.InvariantCulture));
+                    break;
                 case "tap": EngineHost.TapObject(Found(rest)); break;
                 case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
                 case "pause": EngineHost.Pause(true); break;
@@ -74,19 +68,6 @@ public static class Program
     }
 
     static GameObject Found(string path) => EngineHost.Find(path) ?? throw new ArgumentException("no object " + path);
-
-    // A slider, or a scrollbar (a swipe letting go at that value).
-    static void Slide(string rest)
-    {
-        int space = rest.LastIndexOf(' ');
-        string path = rest.Substring(0, space);
-        float value = float.Parse(rest.Substring(space + 1), System.Globalization.CultureInfo.InvariantCulture);
-        var bar = Found(path).GetComponent<Scrollbar>();
-        if (bar != null)
-            bar.value = value;
-        else
-            EngineHost.Slide(path, value);
-    }
 
     static void Show()
     {

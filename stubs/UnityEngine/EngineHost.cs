@@ -543,10 +543,14 @@ namespace UnityEngine
             });
         }
 
+        /// <summary>Moves a Slider, or a Scrollbar (a swipe letting go at that value).</summary>
         public static void Slide(string path, float value)
         {
-            var slider = Require(path).GetComponent<Slider>() ?? throw new InvalidOperationException("'" + path + "' has no Slider");
-            AsEvent(() => slider.value = value);
+            var go = Require(path);
+            var slider = go.GetComponent<Slider>();
+            var bar = go.GetComponent<Scrollbar>();
+            if (slider == null && bar == null) throw new InvalidOperationException("'" + path + "' has no Slider or Scrollbar");
+            AsEvent(() => { if (slider != null) slider.value = value; else bar.value = value; });
         }
 
         public static void Tap(Vector3 screenPoint)
