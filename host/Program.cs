@@ -50,15 +50,21 @@ public static class Program
                     break;
                 case "slide":
                     int last = rest.LastIndexOf(' ');
-                    EngineHost.Slide(rest.Substring(0, last), float.Parse(rest.Substring(last + 1), System.Globalization.CultureInfo.InvariantCulture));
+                    EngineHost.Slide(rest.Substring(0, last), Number(rest.Substring(last + 1)));
                     break;
                 case "tap": EngineHost.TapObject(Found(rest)); break;
+                case "drag":
+                    // drag PATH DX DY: press on the object, move by DX,DY over five frames and let go (a quick one flings).
+                    string[] move = rest.Split(' ');
+                    var from = EngineHost.ScreenPointOf(Found(string.Join(" ", move[..^2])));
+                    EngineHost.Drag(from, from + new Vector3(Number(move[^2]), Number(move[^1])), 5);
+                    break;
                 case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
                 case "pause": EngineHost.Pause(true); break;
                 case "resume": EngineHost.Pause(false); break;
                 case "show": Show(); break;
                 case "quit": EngineHost.Quit(); break;
-                default: Console.WriteLine("? commands: click|type|slide|tap PATH, key NAME, pause, resume, wait S, show, quit"); break;
+                default: Console.WriteLine("? commands: click|type|slide|tap|drag PATH, key NAME, pause, resume, wait S, show, quit"); break;
             }
         }
         catch (Exception e)
@@ -66,6 +72,8 @@ public static class Program
             Console.WriteLine("! " + line + ": " + e.Message);
         }
     }
+
+    static float Number(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
     static GameObject Found(string path) => EngineHost.Find(path) ?? throw new ArgumentException("no object " + path);
 

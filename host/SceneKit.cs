@@ -30,17 +30,23 @@ public static class SceneKit
         return s;
     }
 
-    /// <summary>The chip row (Scroller) with its front and faded back rows and the carousel's speeds.</summary>
-    public static Scroller ChipRow(GameObject parent, float distanceFromMiddleToScale)
+    /// <summary>
+    /// The chip row (Scroller) with its front and faded back rows and the carousel's speeds. The whole row (up to
+    /// 12 chips, 3000 canvas units) lies inside the press band Scroller.CheckInput takes (0.32 to 0.64 of the
+    /// width, the bottom 13%), so a tap on any chip is a press on the row.
+    /// </summary>
+    public static Scroller ChipRow(GameObject parent)
     {
         var scroller = Add<Scroller>("Scroller", parent);
+        scroller.transform.position = new Vector3(Screen.width * 0.48f, 120, 0);
+        scroller.transform.localScale = Vector3.one * (Screen.width / 10000f);
         scroller.objectToScroll = Add<RectTransform>("Content", scroller.gameObject);
         scroller.backgroundObjectToScroll = Add<RectTransform>("Background", scroller.gameObject);
         scroller.SPEED = 10;
         scroller.MAX_SPEED = 100;
         scroller.REDUCING_SPEED = 0.9f;
         scroller.MINIMUM_REQUIRE_SPEED_TO_REDUCE_SPEED = 1;
-        scroller.DISTANCE_FROM_MIDDLE_TO_SCALE = distanceFromMiddleToScale;
+        scroller.DISTANCE_FROM_MIDDLE_TO_SCALE = 250 * scroller.transform.localScale.x;
         scroller.MAX_SCALE = 1.4f;
         scroller.CENTER_MOVE_SPEED = 1;
         scroller.backgroundChipsColor = new Color(1, 1, 1, 0.5f);

@@ -46,7 +46,7 @@ public class GamePlayTests : Harness
         Assert.True(Ui.isTopPos);
     }
 
-    /// <summary>A tap on a chip of the row (near its centre): the row brings it one slot nearer the centre.</summary>
+    /// <summary>A tap on a chip of the row: the row brings it one slot nearer the centre.</summary>
     static void TapChip(string value)
     {
         EngineHost.TapObject(Find("Canvas/Bottom/Scroller/Content/" + value));
@@ -94,6 +94,9 @@ public class GamePlayTests : Harness
         TapChip("10");
         TapChip("25");
         Assert.Equal("25", Nsb.getSelectChipUi);
+        // A chip two slots away moves the row one slot, and the chip then centred is the one placed.
+        TapChip("100");
+        Assert.Equal("50", Nsb.getSelectChipUi);
 
         // A drag along the row and a fling back move the chips; the chip left in the centre is the one placed.
         var row = Find("Canvas/Bottom/Scroller/Content").transform;
@@ -102,10 +105,10 @@ public class GamePlayTests : Harness
         EngineHost.Advance(5f);
         Assert.NotEqual(x, row.position.x);
         string dragged = Centred();
-        Assert.NotEqual("25", dragged);
+        Assert.NotEqual("50", dragged);
         Assert.Equal(dragged, Nsb.getSelectChipUi);
         x = row.position.x;
-        EngineHost.Drag(new Vector3(420, 120), new Vector3(620, 120), 2);
+        EngineHost.Drag(new Vector3(420, 120), new Vector3(480, 120), 2);
         EngineHost.Advance(5f);
         Assert.NotEqual(x, row.position.x);
         Assert.NotEqual(dragged, Centred());
@@ -359,6 +362,14 @@ public class GamePlayTests : Harness
         Click(Root + "Invite_frineds_panel/Invite_close_btn");
         Click(Root + "StandUp_btn");
         Assert.False(Find(Root + "StandUp_btn").GetComponent<Button>().enabled);
+
+        Click(Root + "Friends_btn");
+        Click(Root + "Friends_Panel/Search_Fr_btn");
+        Assert.True(Open("Friends_Panel/Search_Fr_Panel") && !Open("Friends_Panel/Main_Panel_Friends"));
+        Click(Root + "Friends_Panel/Friends_Fr_btn");
+        Assert.True(Open("Friends_Panel/Main_Panel_Friends") && !Open("Friends_Panel/Search_Fr_Panel"));
+        Click(Root + "Friends_Panel/Friends_Close_btn");
+        Assert.False(Open("Friends_Panel"));
 
         Click(Root + "Menu_btn");
         Click(Root + "Menu_btn");

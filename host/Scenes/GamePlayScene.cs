@@ -274,12 +274,10 @@ public static class GamePlayScene
         BuildTableButtons(canvas);
     }
 
-    /// <summary>The chip row at the screen's bottom centre, scaled as a 1920-wide canvas on this screen; each chip named and tagged by its value.</summary>
+    /// <summary>The chip row at the screen's bottom; each chip named and tagged by its value.</summary>
     static void BuildScroller(GameObject bottom)
     {
-        var scroller = ChipRow(bottom, 140);
-        scroller.transform.position = new Vector3(Screen.width / 2f, 120, 0);
-        scroller.transform.localScale = Vector3.one * (Screen.width / 1920f);
+        var scroller = ChipRow(bottom);
         foreach (int v in ChipValues)
         {
             var chip = Add<RectTransform>(v.ToString(), scroller.objectToScroll.gameObject);
@@ -325,6 +323,7 @@ public static class GamePlayScene
         B("Friends_Close_btn", friends);
         Obj("Main_Panel_Friends", friends);
         Obj("Search_Fr_Panel", friends);
+        Button("Friends_btn", root, () => friends.SetActive(true));
 
         var settings = Obj("Settings_panel", root);
         B("Setting_close_btn", settings);

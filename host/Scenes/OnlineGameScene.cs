@@ -194,7 +194,7 @@ public static class OnlineGameScene
 
     static void BuildScroller(GameObject bottom)
     {
-        var scroller = ChipRow(bottom, 250);
+        var scroller = ChipRow(bottom);
         for (int i = 0; i < ChipValues.Length; i++)
         {
             var chip = Add<RectTransform>("" + ChipValues[i], scroller.objectToScroll.gameObject);
