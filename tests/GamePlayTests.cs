@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -63,17 +60,6 @@ public class GamePlayTests : Harness
     static string Label(string place) => Find(place).transform.GetChild(0).GetChild(1).GetComponent<TextMesh>().text;
     static int Chips(string place) => Find(place).transform.childCount;
     static bool Lit(int n) => Nsb.SelectedEffectObj[n].GetComponent<MeshRenderer>().enabled;
-
-    static long ServerChips()
-    {
-        using var http = new HttpClient();
-        var request = new HttpRequestMessage(HttpMethod.Post, ServerSetting.Apply(WebServices.instance.BaseUrl + "getUserDetails"))
-        {
-            Content = new StringContent("{\"userId\":\"" + Gm.USER_ID + "\"}", Encoding.UTF8, "application/json")
-        };
-        request.Headers.Add("token", Gm.Token);
-        return (long)JObject.Parse(http.Send(request).Content.ReadAsStringAsync().Result)["resultObject"]["chips"];
-    }
 
     /// <summary>What the bets return on number: 36 / covered times the stake of each place covering it.</summary>
     static int Expected(string number, params (int stake, int[] covered)[] bets) =>
@@ -278,6 +264,7 @@ public class GamePlayTests : Harness
         Raise();
         Tap("Board/Outside/Red");
         Tap("Board/Numbers/17/17");
+        Tap("Board/Numbers/00/00");
         Assert.Equal(Mathf.CeilToInt(Ui.counter).ToString(), Text("Canvas/Top/Counter"));
 
         EngineHost.Advance(Ui.counter + 0.1f);
@@ -285,7 +272,8 @@ public class GamePlayTests : Harness
         Until(() => BallSpawner.ins.ball.transform.parent == Ui.BallParent);
         EngineHost.Advance(Ui.spinTime + 3);
         string n = Ui.servernumber;
-        int expected = 5000 - 2 + Expected(n, (1, Red), (1, new[] { 17 }));
+        // The live draw is 0-36, so the bet on 00 is taken and lost.
+        int expected = 5000 - 3 + Expected(n, (1, Red), (1, new[] { 17 }));
         Assert.Equal(expected, Ui.Userpoints);
         Assert.Equal(expected, ServerChips());
         Assert.Contains("Number " + n, Ui.Message_Description.text);

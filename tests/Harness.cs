@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -36,6 +39,18 @@ public abstract class Harness : IDisposable
     }
 
     protected static GameManeger Gm => GameManeger.SharedInstance;
+
+    /// <summary>The signed-in user's chips as the game server holds them.</summary>
+    protected static long ServerChips()
+    {
+        using var http = new HttpClient();
+        var request = new HttpRequestMessage(HttpMethod.Post, ServerSetting.Apply(WebServices.instance.BaseUrl + "getUserDetails"))
+        {
+            Content = new StringContent("{\"userId\":\"" + Gm.USER_ID + "\"}", Encoding.UTF8, "application/json")
+        };
+        request.Headers.Add("token", Gm.Token);
+        return (long)JObject.Parse(http.Send(request).Content.ReadAsStringAsync().Result)["resultObject"]["chips"];
+    }
 
     protected static GameObject Find(string path) => EngineHost.Find(path);
 

@@ -389,7 +389,9 @@ public class OnlineTests : Harness
             }
             EngineHost.Advance(Timer.instance.GetCurrentTime() + 0.2f);
             Until(() => WheelController.Instance.ballMesh.enabled);
-            EngineHost.Advance(12.5f);
+            // The spin runs in real time, as the server's round does: the round's result shows before the next one starts.
+            Until(() => Popup(Screens.WIN) || Popup(Screens.LOSE), 30);
+            Assert.Equal(round == 1 ? "500" : "10", (Popup(Screens.WIN) ? Ui.winPopAmount1 : Ui.losePopUpAmount).text);
             Until(() => (Timer.instance.IsTimeRunning() && SocketController.instance.MATCH_ID != match) || Popup(Screens.TOURNAMENT_SUMMARY), 20);
             if (round < 3)
                 WaitForTable();

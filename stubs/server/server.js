@@ -35,13 +35,14 @@
 //                                         reconnect-tournament-player-success {userId, roomNo, roomId, matchId}
 //   disconnect-online / disconnect-pwf / disconnect-tournament {userId} -> left-user / left-play-with-friends /
 //                                         left-tournament-user {userId} to the room (a dropped socket counts as leaving after 15 s)
-//   (tournament rounds run on their own: 6 s after every player fetched the output, or at the round's end; after the last)
+//   (tournament rounds run on their own: the next starts at the round's end, once the spin and the result screen are over;
+//    after the last)
 //                                      -> get-tournament-winner-history [{userId, username, winChips (net won over the rounds),
 //                                         position}] best first; the winner gets the entry fee times the seats
 // Timings: betting window BET_SECONDS (40); the spin state lasts 27 s (remainingTime counts down to the round's end, which is
 // 27 s after the window; stateStatus 3 in its last 8 s); open final bets are settled 11 s after the window.
 // Bots have ids below 0; rooms of online and tournament play are filled with them to five seats (friends' rooms have none).
-// Draws are 0-36 (a "00" bet is taken and loses) unless the socket's handshake query has table=double, which adds "00".
+// Draws are 0-36 on every table; a "00" bet is taken and loses.
 'use strict';
 const http = require('http');
 const { Server } = require('socket.io');
@@ -49,7 +50,7 @@ const { Server } = require('socket.io');
 const PORT = +process.env.PORT || 3001;
 const BET_SECONDS = +process.env.BET_SECONDS || 40;
 const MATCH_WAIT = process.env.MATCH_WAIT !== undefined ? +process.env.MATCH_WAIT : 2;
-const SPIN_SECONDS = 27, SETTLE_SECONDS = 11, REMATCH_WAIT = 5, NEXT_ROUND_DELAY = 6, LEAVE_GRACE = 15, SEATS = 5;
+const SPIN_SECONDS = 27, SETTLE_SECONDS = 11, REMATCH_WAIT = 5, LEAVE_GRACE = 15, SEATS = 5;
 
 // ---- shared state and rules (also used by webapi.js) ----
 const RED = new Set([1, 3, 5, 7, 9, 12, 14, 16, 18, 19, 21, 23, 25, 27, 30, 32, 34, 36]);
@@ -108,9 +109,9 @@ const shared = {
   },
   // Payout multiple by the numbers covered: 36 / covered - 1 (35, 17, 11, 8, 6, 5, 2, 1).
   multiple: (covered) => Math.floor(36 / covered) - 1,
-  validBet(b, double) {
+  validBet(b) {
     const c = shared.covers(b && b.number);
-    return c.length > 0 && (double || !c.includes('00')) && Number.isInteger(+b.betValue) && +b.betValue > 0;
+    return c.length > 0 && Number.isInteger(+b.betValue) && +b.betValue > 0;
   },
   // What bets [{number, betValue}] win on the drawn number: win = profit of the winning places, lose = stakes of the others.
   settle(bets, number) {
@@ -127,10 +128,7 @@ const shared = {
     }
     return r;
   },
-  draw(double) {
-    const n = Math.floor(Math.random() * (double ? 38 : 37));
-    return n === 37 ? '00' : String(n);
-  },
+  draw: () => String(Math.floor(Math.random() * 37)),
   bot(id) {
     id = +id;
     if (!shared.bots.has(id)) shared.bots.set(id, { id, username: BOT_NAMES[Math.abs(id) % BOT_NAMES.length], chips: shared.START_CHIPS });
@@ -194,8 +192,8 @@ function userIdOf(socket, d) {
   return d && d.userId !== undefined ? +d.userId : null;
 }
 
-function newRoom(mode, double, extra) {
-  const room = Object.assign({ mode, roomNo: nextRoomNo++, double, players: [], match: null, round: 0, timers: [], gatherTimer: null, nextTimer: null }, extra);
+function newRoom(mode, extra) {
+  const room = Object.assign({ mode, roomNo: nextRoomNo++, players: [], match: null, round: 0, timers: [], gatherTimer: null, nextTimer: null }, extra);
   rooms.set(room.roomNo, room);
   return room;
 }
@@ -212,7 +210,7 @@ function later(room, seconds, fn) { const t = setTimeout(fn, seconds * 1000); ro
 function addPlayer(room, uid, socket) {
   let p = room.players.find((x) => x.userId === uid);
   if (!p) { p = { userId: uid, bot: false, net: 0 }; room.players.push(p); }
-  Object.assign(p, { left: false, socketId: socket.id, wantsNext: false, fetched: false });
+  Object.assign(p, { left: false, socketId: socket.id, wantsNext: false });
   clearTimeout(p.dropTimer);
   userRoom.set(uid, room);
   socket.data.userId = uid;
@@ -238,7 +236,7 @@ function startMatch(room) {
   if (room.mode === 'online' || (room.mode === 'tournament' && room.round === 0)) {
     while (live(room).length < SEATS) room.players.push({ userId: shared.bot(shared.nextBotId--).id, bot: true, net: 0 });
   }
-  for (const p of room.players) { p.wantsNext = false; p.fetched = false; }
+  for (const p of room.players) p.wantsNext = false;
   const m = { matchId: shared.nextMatchId++, round: ++room.round, start: now(), closedAt: null, number: null,
     bets: new Map(), submitted: new Set(), results: new Map() };
   room.lastMatch = room.match;
@@ -262,8 +260,7 @@ function botBet(room, p) {
   const m = room.match;
   if (!m || m.closedAt !== null || p.left) return;
   const bot = shared.bot(p.userId), values = botChipValues(room);
-  const straight = Math.floor(Math.random() * (room.double ? 38 : 37));
-  const number = Math.random() < 0.5 ? OUTSIDE[Math.floor(Math.random() * OUTSIDE.length)] : straight === 37 ? '00' : String(straight);
+  const number = Math.random() < 0.5 ? OUTSIDE[Math.floor(Math.random() * OUTSIDE.length)] : shared.draw();
   const betValue = values[Math.floor(Math.random() * values.length)];
   const mine = m.bets.get(bot.id) || [];
   if (mine.reduce((s, b) => s + b.betValue, 0) + betValue > bot.chips) return;
@@ -277,7 +274,7 @@ function closeBetting(room) {
   const m = room.match;
   if (!m || m.closedAt !== null) return;
   m.closedAt = now();
-  m.number = shared.draw(room.double);
+  m.number = shared.draw();
   for (const t of room.timers) clearTimeout(t);
   room.timers = [];
   log('room', room.roomNo, 'match', m.matchId, 'number', m.number);
@@ -318,9 +315,7 @@ function roundOver(room) {
 }
 
 function nextTournamentRound(room) {
-  const m = room.match;
-  if (!rooms.has(room.roomNo) || !m || m.closedAt === null) return;
-  if (m.round < +room.tournament.noOfRounds && connectedReals(room).length) startMatch(room);
+  if (room.match.round < +room.tournament.noOfRounds && connectedReals(room).length) startMatch(room);
   else endTournament(room);
 }
 
@@ -349,11 +344,7 @@ function wantNext(socket, room, uid) {
   }
   p.wantsNext = true;
   socket.emit(mode.rewait, { body: { userId: uid, roomNo: room.roomNo, message: 'Waiting for other players' } });
-  if (room.mode === 'tournament') {
-    if (connectedReals(room).every((x) => x.wantsNext || x.fetched)) nextTournamentRound(room);
-    return;
-  }
-  if (room.mode === 'pwf' && live(room).length < 2) return;
+  if (room.mode === 'tournament' || (room.mode === 'pwf' && live(room).length < 2)) return;
   if (connectedReals(room).every((x) => x.wantsNext)) startMatch(room);
   else if (!room.nextTimer) room.nextTimer = setTimeout(() => { room.nextTimer = null; startIfReady(room); }, REMATCH_WAIT * 1000);
 }
@@ -373,7 +364,6 @@ function leave(room, uid) {
   emitRoom(room, MODES[room.mode].left, { userId: uid, roomNo: room.roomNo });
   for (const s of io.sockets.sockets.values()) if (s.data.userId === uid) s.leave(key(room));
   if (!room.players.some((x) => !x.left && !x.bot)) endRoom(room);
-  else if (room.mode === 'tournament' && room.match && room.match.closedAt !== null && connectedReals(room).every((x) => x.fetched)) nextTournamentRound(room);
 }
 
 function status(room, uid) {
@@ -389,10 +379,10 @@ function status(room, uid) {
 function joinMatchmaking(socket, mode, uid, extra) {
   const old = userRoom.get(uid);
   if (old) leave(old, uid);
-  let room = [...rooms.values()].find((r) => r.mode === mode && r.gatherTimer && r.double === socket.data.double
+  let room = [...rooms.values()].find((r) => r.mode === mode && r.gatherTimer
     && (!extra || r.tournament.id === extra.tournament.id) && live(r).length < SEATS);
   if (!room) {
-    room = newRoom(mode, socket.data.double, extra);
+    room = newRoom(mode, extra);
     room.gatherTimer = setTimeout(() => startMatch(room), MATCH_WAIT * 1000);
   }
   addPlayer(room, uid, socket);
@@ -405,7 +395,6 @@ function pwfPlayers(room) {
 }
 
 io.on('connection', (socket) => {
-  socket.data.double = /^(double|00|0)$/i.test(String(socket.handshake.query.table || ''));
   const on = (ev, fn) => socket.on(ev, (payload) => {
     const d = parse(payload);
     log('<-', ev, typeof d === 'object' ? JSON.stringify(d) : d);
@@ -433,7 +422,7 @@ io.on('connection', (socket) => {
     if (!shared.users.has(uid)) return refuse(MODES.pwf.wait, uid, 'No record found');
     let code;
     do code = String(1000 + Math.floor(Math.random() * 9000)); while ([...rooms.values()].some((r) => r.code === code));
-    const room = newRoom('pwf', socket.data.double, { code, owner: uid });
+    const room = newRoom('pwf', { code, owner: uid });
     socket.data.userId = uid;
     socket.data.createdRoom = room;
     log('room', room.roomNo, 'code', code, 'created by', uid);
@@ -478,11 +467,6 @@ io.on('connection', (socket) => {
           const r = settleUser(room, m, uid);
           Object.assign(body, { currentChips: who.chips, message: r.message });
           Object.assign(body.resultObject, { winingBetValue: r.win, looseBetValue: r.lose, totalBetValue: r.total, bets: r.rows });
-          const p = room.players.find((x) => x.userId === uid);
-          if (p) p.fetched = true;
-          if (mode === 'tournament' && m === room.match && connectedReals(room).every((x) => x.fetched) && !m.nextTimer) {
-            m.nextTimer = later(room, NEXT_ROUND_DELAY, () => nextTournamentRound(room));
-          }
         }
         socket.emit(ev + '-success', { body });
       });
@@ -518,7 +502,7 @@ io.on('connection', (socket) => {
     if (who.token && d.auth && d.auth !== who.token) return reply('Invalid token');
     if (!m || String(m.matchId) !== String(d.matchId)) return reply('Match not found');
     if (m.results.has(uid)) return reply('Betting time is over');
-    const bad = bets.find((b) => !shared.validBet(b, true));
+    const bad = bets.find((b) => !shared.validBet(b));
     if (bad) return reply('Invalid bet on ' + bad.number);
     const total = bets.reduce((s, b) => s + b.betValue, 0);
     if (total > who.chips) return reply('Insufficient chips');

@@ -23,8 +23,8 @@
 //   getAllTournament {} -> [{id, name, participatingChip, minimumBet, maximumBet, chipsAllow, noOfRounds}] (strings)
 //   getAllChipsCriterias (or getChipsCriterias) {} -> {OnlineMultiplayer, PlayWithFriends, SinglePlayer, Tournament, Live} each
 //       {MIN_CHIPS_TO_SHOW, MAX_CHIPS_TO_SHOW, MIN_BET, MAX_BET}
-//   getMatchId {userId} (+ token; table "DOUBLE" for the double zero table) -> {matchId, remainingTime}: the open live match,
-//       betting for 90 s from its start
+//   getMatchId {userId} (+ token) -> {matchId, remainingTime}: the open live match, betting for 90 s from its start; draws
+//       are 0-36, and a bet on 00 is taken and loses
 //   submitBet {userId, matchId, bets [{number, betValue}]} (+ token) -> {matchId, totalBetting}; replaces the user's bets of that match
 //   getWinningNumber {matchId} (+ token) -> WinningDetails {winningNumber (00 as 37), bettingOnWinningNumber, totalBetting} + number
 //       ("00".."36"), winAmount, looseAmount, chips, bets [{number, betValue, winValue}], message "You Win" / "You lose" /
@@ -79,7 +79,7 @@ module.exports = (S, log) => {
   function closeLive(m) {
     if (m.number !== null) return;
     clearTimeout(m.timer);
-    m.number = S.draw(m.double);
+    m.number = S.draw();
     for (const [uid, bets] of m.bets) {
       const u = S.users.get(uid), r = S.settle(bets, m.number);
       S.credit(u, r.win - r.lose, `Live match ${m.matchId}: number ${m.number}`);
@@ -173,12 +173,11 @@ module.exports = (S, log) => {
     getAllTournament: () => ok('success', S.tournaments),
     getAllChipsCriterias: () => ok('success', S.chipsCriterias),
     getChipsCriterias: () => ok('success', S.chipsCriterias),
-    getMatchId: withUser((u, b) => {
-      const double = /double/i.test(String(b.table || ''));
+    getMatchId: withUser(() => {
       const t = Date.now() / 1000;
-      let m = [...liveMatches.values()].find((x) => x.number === null && x.double === double);
+      let m = [...liveMatches.values()].find((x) => x.number === null);
       if (!m) {
-        m = { matchId: S.nextMatchId++, start: t, double, number: null, bets: new Map(), results: new Map() };
+        m = { matchId: S.nextMatchId++, start: t, number: null, bets: new Map(), results: new Map() };
         m.timer = setTimeout(() => closeLive(m), LIVE_SECONDS * 1000);
         liveMatches.set(m.matchId, m);
       }
@@ -189,7 +188,7 @@ module.exports = (S, log) => {
       if (!m) return fail('Match not found');
       if (m.number !== null) return fail('Betting time is over');
       if (!bets || !bets.length) return fail('No bets to submit');
-      const bad = bets.find((x) => !S.validBet(x, m.double));
+      const bad = bets.find((x) => !S.validBet(x));
       if (bad) return fail('Invalid bet on ' + bad.number);
       const total = bets.reduce((s, x) => s + x.betValue, 0);
       if (total > u.chips) return fail('Insufficient chips');
