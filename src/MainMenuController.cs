@@ -1332,6 +1332,7 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     void Transiction_History_Detail()
     {
+        ResetHistory();
         WebServices.instance.GetAllTransatction(current_page);
 	
     }

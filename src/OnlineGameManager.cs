@@ -222,6 +222,9 @@ public class OnlineGameManager : MonoBehaviour
         {
             gameResult = RESULT.NULL;
         }
+        // A settled round: the table's chips are the server's from here, with no open bets.
+        if (gameResult != RESULT.NULL)
+            NumbersColliderScript.instance.setCurrentChips(long.Parse(updatedPlayerChips));
     }
 
     public void onStopWheelRotation(string number)

@@ -61,8 +61,11 @@ public class SpinWheel : MonoBehaviour
             angle = next;
             yield return null;
         }
-        long won = long.Parse(values[index]);
-        WebServices.instance.UpdateUserDetails((long.Parse(GameManeger.SharedInstance.GamePoints) + won).ToString(), GameManeger.SharedInstance.UserName, true, values[index]);
+        // On the online table the chips the player has now are the table's, its open bets included (the server takes
+        // them when the round is settled); in the menu they are GamePoints.
+        NumbersColliderScript table = NumbersColliderScript.instance;
+        long chips = table != null ? table.availableChips + table.betAmount : long.Parse(GameManeger.SharedInstance.GamePoints);
+        WebServices.instance.UpdateUserDetails((chips + long.Parse(values[index])).ToString(), GameManeger.SharedInstance.UserName, true, values[index]);
         spinning = false;
     }
 
@@ -70,5 +73,12 @@ public class SpinWheel : MonoBehaviour
     {
         resultText.text = "You won " + amount;
         SoundController.Instance.PlayWinSound();
+        NumbersColliderScript table = NumbersColliderScript.instance;
+        if (table != null)
+        {
+            // GamePoints is now the server's total; the table shows it less the open bets.
+            table.availableChips = long.Parse(GameManeger.SharedInstance.GamePoints) - table.betAmount;
+            InGameUiManager.instance.updateAmountText("" + table.availableChips, "" + table.betAmount);
+        }
     }
 }

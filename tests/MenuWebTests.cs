@@ -147,6 +147,10 @@ public class MenuWebTests : Harness
         Assert.Equal("Welcome chips", rows.GetChild(0).Find("Description").GetComponent<Text>().text);
         Assert.Equal("5000", rows.GetChild(0).Find("Amount").GetComponent<Text>().text);
         Assert.Equal("5000", Menu.Earned_Amount.text);
+        // Opened again, it lists the page once.
+        Click("Canvas/MainMenuPannal/TransictionHistoryButton");
+        EngineHost.RunUntil(() => false, 1f);
+        Assert.Equal(1, rows.childCount);
 
         Click("Canvas/MainMenuPannal/transictionHistoryPanel/HistroyNextButton");
         Assert.Equal(1, Menu.current_page);

@@ -273,14 +273,6 @@ public class OnlineTests : Harness
         Press("Canvas/STORE/Close");
         Assert.False(Popup(Screens.STORE));
 
-        Press("Canvas/In_Game/SpinWheel");
-        Until(() => Popup(Screens.SPINWHEEL));
-        Assert.False(Popup(Screens.LOADING));
-        Assert.Equal("50", Text("Canvas/SPINWHEEL/Wheel/Segment0"));
-        EngineHost.Frame(0.02f);
-        Press("Canvas/SPINWHEEL/Close");
-        Assert.False(Popup(Screens.SPINWHEEL));
-
         Press("Canvas/In_Game/Screenshot");
         Assert.True(AudioListener.pause);
         Assert.True(Popup(Screens.SHAREWITHSCRENSHOT));
@@ -289,6 +281,27 @@ public class OnlineTests : Harness
         Assert.Equal(1, PlayerPrefs.GetInt("CallFirsttimeShare"));
         Press("Canvas/In_Game/WatchAds");
         Assert.Equal(2, IronSourceIntegration.SharedInstance.CheckRewardComesFrom);
+
+        // A round lost on a straight number (or, rarely, won), then a spin: the win goes onto the chips the round left.
+        Chip(10);
+        Bet("17");
+        EngineHost.Advance(Timer.instance.GetCurrentTime() + 0.2f);
+        Until(() => WheelController.Instance.ballMesh.enabled);
+        Until(() => Popup(Screens.WIN) || Popup(Screens.LOSE), 30);
+        long left = ServerChips();
+        Assert.Equal(left, Chips);
+        Press("Canvas/In_Game/SpinWheel");
+        Until(() => Popup(Screens.SPINWHEEL));
+        Assert.False(Popup(Screens.LOADING));
+        Assert.Equal("50", Text("Canvas/SPINWHEEL/Wheel/Segment0"));
+        EngineHost.Frame(0.02f);
+        Press("Canvas/SPINWHEEL/Spin");
+        Until(() => Text("Canvas/SPINWHEEL/Result") != "");
+        long won = long.Parse(Text("Canvas/SPINWHEEL/Result").Replace("You won ", ""));
+        Assert.Equal(left + won, ServerChips());
+        Assert.Equal(left + won, Chips);
+        Press("Canvas/SPINWHEEL/Close");
+        Assert.False(Popup(Screens.SPINWHEEL));
 
         Press("Canvas/In_Game/Home");
         Assert.True(Popup(Screens.LEAVE_TABLE));
