@@ -50,8 +50,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         internal static bool QuitAsked;
         static bool quitHandled;
-        /// <summary>What Application.internetReachability answers (a test may take the network away).</summary>
-        public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         // ---------------- scenes ----------------
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
@@ -501,7 +499,6 @@ namespace UnityEngine
             AudioListener.pause = false;
             activeScene = ""; pendingScene = null; pendingOp = null;
             QuitRequested = false; QuitAsked = false; quitHandled = false;
-            Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             EventSystem.currentField = null;
         }
 

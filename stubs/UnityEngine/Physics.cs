@@ -60,7 +60,6 @@ namespace UnityEngine
         static readonly string[] names =
             { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "ChipsCollider", "PlayerDeta", "InviteButton" };
         public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] ?? "" : "";
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

@@ -76,16 +76,13 @@ namespace UnityEngine
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum RuntimePlatform { Android = 11 }
 
     public static class Application
     {
-        public static NetworkReachability internetReachability => EngineHost.Reachability;
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>At the end of the frame (at once between frames): OnApplicationQuit, then EngineHost.QuitRequested.</summary>
         public static void Quit() { EngineHost.QuitAsked = true; if (!EngineHost.inFrame) EngineHost.Quit(); }
         public static string persistentDataPath => Path.Combine(Path.GetTempPath(), "roulette-data");
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
     }
 
     public static class Screen

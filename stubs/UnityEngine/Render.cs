@@ -110,10 +110,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public class Light : Behaviour
-    {
-        public float intensity { get; set; } = 1f;
-    }
+    public class Light : Behaviour { }
 
     public class Animator : Behaviour
     {
@@ -151,12 +148,10 @@ namespace UnityEngine
         bool playing;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool loop { get; set; }
         public bool isPlaying => playing && clip != null && (loop || EngineHost.time - startedAt < clip.length);
         public void Play() { if (clip == null) return; playing = true; startedAt = EngineHost.time; }
         public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class AudioListener : Behaviour

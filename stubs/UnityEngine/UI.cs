@@ -14,8 +14,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
-        public void RemoveAllListeners() => listeners.Clear();
-
         /// <summary>A copy for an instantiated object: listeners whose target is in the copied hierarchy point at the copy.</summary>
         internal UnityEventBase CloneFor(Dictionary<object, object> map)
         {
@@ -31,14 +29,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() { foreach (var d in listeners.ToArray()) ((UnityAction)d)(); }
     }
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg0) { foreach (var d in listeners.ToArray()) ((UnityAction<T0>)d)(arg0); }
     }
 }
@@ -128,18 +124,19 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
-        float _value, _min, _max = 1f;
+        float _value;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get => _min; set { _min = value; Set(_value, false); } }
-        public float maxValue { get => _max; set { _max = value; Set(_value, false); } }
-        /// <summary>Clamped to minValue..maxValue; a change tells onValueChanged.</summary>
-        public float value { get => _value; set => Set(value, true); }
-        void Set(float v, bool notify)
+        /// <summary>Clamped to 0..1; a change tells onValueChanged.</summary>
+        public float value
         {
-            v = Mathf.Clamp(v, _min, _max);
-            if (v == _value) return;
-            _value = v;
-            if (notify) onValueChanged.Invoke(v);
+            get => _value;
+            set
+            {
+                var v = Mathf.Clamp01(value);
+                if (v == _value) return;
+                _value = v;
+                onValueChanged.Invoke(v);
+            }
         }
     }
 
@@ -164,7 +161,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content { get; set; }
         public Scrollbar horizontalScrollbar { get; set; }
         public Scrollbar verticalScrollbar { get; set; }
     }

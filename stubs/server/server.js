@@ -16,8 +16,9 @@
 //                                      -> temp-bet-success / temp-pwf-bet-success / temp-tournament-bet-success, the same body to the room
 //   (bots, during the window)          -> online-bots-chips-success / tournament-bots-chips-success (rematch-… names after round 1)
 //                                         {userId, matchId, bets:[{number, betValue}]}
-//   submit-bet {matchId, auth, bets:[{number, betValue}]} -> online-meta-data-success / tournament-meta-data-success /
-//                                         pwf-meta-data-success (online-rematch-… etc. after round 1) {userId, matchId, message, totalBetValue}
+//   submit-bet {matchId, auth, bets:[{number, betValue}]} -> online-meta-data-success / tournament-meta-data-success
+//                                         (online-rematch-… etc. after round 1) {userId, matchId, message, totalBetValue}; none in
+//                                         play with friends
 //   (window end: BET_SECONDS after the start, or once every connected player submitted)
 //                                      -> online-statechange / play-with-friends / tournament-statechange
 //                                         {matchId, stateStatus:2, arrayOfNumber:{number}}
@@ -79,8 +80,8 @@ const shared = {
   ],
   spinWheelValues: [50, 100, 150, 200, 250, 500, 750, 1000],
 
-  // The numbers ("0", "00", "1".."36") a bet place covers: numbers joined by '_' or '/' ("1_2", "1/2/4/5"), "aTob" blocks
-  // (corner when b = a + 4, else a..b), and the named places; [] for a name that covers nothing.
+  // The numbers ("0", "00", "1".."36") a bet place covers: numbers joined by '_' or '/' ("1_2", "1/2/4/5"), and the named
+  // places the tables send; [] for a name that covers nothing.
   covers(place) {
     const s = String(place == null ? '' : place).trim();
     const key = s.toLowerCase().replace(/[\s_\/-]/g, '');
@@ -90,20 +91,12 @@ const shared = {
       red: all.filter((n) => RED.has(n)), black: all.filter((n) => !RED.has(n)),
       even: all.filter((n) => n % 2 === 0), odd: all.filter((n) => n % 2 === 1),
       lownumber: range(1, 18), onetoeighteen: range(1, 18), highnumber: range(19, 36), ninteentothirtysix: range(19, 36),
-      nineteentothirtysix: range(19, 36), firstdozens: range(1, 12), firsttwelve: range(1, 12), seconddozens: range(13, 24),
-      secondtwelve: range(13, 24), thirddozens: range(25, 36), thirdtwelve: range(25, 36),
-      firstspecial: col(1), secondspecial: col(2), thirdspecial: col(0),
-      '2to1': col(0), twotoone: col(0), '2to1center': col(2), twotoonecenter: col(2), '2to1bottom': col(1), twotoonebottom: col(1),
+      firstdozens: range(1, 12), firsttwelve: range(1, 12), seconddozens: range(13, 24), secondtwelve: range(13, 24),
+      thirddozens: range(25, 36), thirdtwelve: range(25, 36), firstspecial: col(1), secondspecial: col(2), thirdspecial: col(0),
+      '2to1': col(0), '2to1center': col(2), '2to1bottom': col(1),
     };
     if (named[key]) return named[key].map(String);
-    const block = /^(\d+)to(\d+)$/.exec(key);
-    if (block) {
-      const a = +block[1], b = +block[2];
-      if (b - a === 4 && a % 3 !== 0) return [a, a + 1, a + 3, a + 4].map(String);
-      if (b > a && b <= 36) return range(a, b).map(String);
-      return [];
-    }
-    const parts = s.split(/[_\/,]/).map((p) => p.trim());
+    const parts = s.split(/[_\/]/).map((p) => p.trim());
     if (!parts.every((p) => p === '00' || (/^\d{1,2}$/.test(p) && +p <= 36))) return [];
     return [...new Set(parts.map((p) => (p === '00' ? '00' : String(+p))))];
   },
@@ -164,7 +157,7 @@ const MODES = {
     bots: 'online-bots-chips-success', rbots: 'online-rematch-bots-chips-success', left: 'left-user',
     recon: 'reconnect-online-player-success', arr: 'matchIdArray', criteria: 'OnlineMultiplayer' },
   pwf: { start: 'getmatchId', wait: 'Waiting_For_Play_with_friends', rewait: 'Waiting_For_Rematch_PWF_Players', state: 'play-with-friends',
-    temp: 'temp-pwf-bet-success', meta: 'pwf-meta-data-success', rmeta: 'pwf-rematch-meta-data-success', left: 'left-play-with-friends',
+    temp: 'temp-pwf-bet-success', left: 'left-play-with-friends',
     recon: 'reconnect-pwf-player-success', arr: 'matchArray', criteria: 'PlayWithFriends' },
   tournament: { start: 'getTournamentMatchId', wait: 'Waiting_For_Tournament_Players', rewait: 'Waiting_For_Tournament_Rematch_Players',
     state: 'tournament-statechange', temp: 'temp-tournament-bet-success', meta: 'tournament-meta-data-success',
@@ -497,7 +490,8 @@ io.on('connection', (socket) => {
     const m = room && room.match;
     if (!room) return;
     const mode = MODES[room.mode];
-    const reply = (message, extra) => socket.emit(m && m.round > 1 ? mode.rmeta : mode.meta, { body: Object.assign({ userId: uid, matchId: d.matchId, message }, extra) });
+    const ev = m && m.round > 1 ? mode.rmeta : mode.meta;
+    const reply = (message, extra) => ev && socket.emit(ev, { body: Object.assign({ userId: uid, matchId: d.matchId, message }, extra) });
     const bets = (Array.isArray(d.bets) ? d.bets : []).map((b) => ({ number: String(b.number), betValue: +b.betValue }));
     if (who.token && d.auth && d.auth !== who.token) return reply('Invalid token');
     if (!m || String(m.matchId) !== String(d.matchId)) return reply('Match not found');

@@ -1,7 +1,6 @@
 // Stand-in for the game's MobileApi web host (https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/<name>):
 // accounts, points, transactions, transfers, top-ups, daily reward, spin wheel, tournaments, chips criteria and live matches,
-// answered from the state server.js keeps. POST (or GET with a query) to .../MobileApi/Mobileapi/<name>; body JSON or
-// application/x-www-form-urlencoded. The signed-in user is the one whose login token comes in the "token" header (or a
+// answered from the state server.js keeps. POST a JSON body to .../MobileApi/Mobileapi/<name>. The signed-in user is the one whose login token comes in the "token" header (or a
 // token/auth body field); a token that matches no session is refused; without a token a body userId names the user.
 // Every reply: {"status": 1 | 0, "message": …, "resultObject": …}; status 0 carries the reason in message.
 // user = {id, username, email, mobileNo, socialId, account_type, chips, gold}
@@ -13,7 +12,7 @@
 //   getUserDetailsByUserIdWithOutToken {userId} -> message "success", [{id, username, email, chips, gold, account_type}]; ids <= 0 are bots
 //   updateUserDetails {username, gamePoints, isSpin} + token -> user (name set when given; chips set to gamePoints, kept as a
 //       "Spin wheel" transaction when isSpin is "1")
-//   getAllTransaction / viewTransactionDetailsWithPagination {currentpage} + token -> {currentpage, totalPages, earned, spent,
+//   getAllTransaction {currentpage} + token -> {currentpage, totalPages, earned, spent,
 //       transactions [{id, date, description, amount}]} (page from 0, 10 rows, newest first)
 //   redeemMoney {tranferMethod (receiver's id, email or username), amount} + token -> sender's user; the points leave the sender
 //       at once and reach the receiver as a pending top-up request
@@ -21,7 +20,7 @@
 //   claimReward {rewardChips} + token -> user + claimed {day, chips}; the reward offered at login, once a day (day 1..7 streak, day*100 chips)
 //   getAllSpinWheelValue {} -> [{id, value}]
 //   getAllTournament {} -> [{id, name, participatingChip, minimumBet, maximumBet, chipsAllow, noOfRounds}] (strings)
-//   getAllChipsCriterias (or getChipsCriterias) {} -> {OnlineMultiplayer, PlayWithFriends, SinglePlayer, Tournament, Live} each
+//   getAllChipsCriterias {} -> {OnlineMultiplayer, PlayWithFriends, SinglePlayer, Tournament, Live} each
 //       {MIN_CHIPS_TO_SHOW, MAX_CHIPS_TO_SHOW, MIN_BET, MAX_BET}
 //   getMatchId {userId} (+ token) -> {matchId, remainingTime}: the open live match, betting for 90 s from its start; draws
 //       are 0-36, and a bet on 00 is taken and loses
@@ -31,7 +30,6 @@
 //       "No record found"; the first request (or the 90 s end) closes the match, draws it and settles every bet on it
 'use strict';
 const crypto = require('crypto');
-const { URL } = require('url');
 
 const LIVE_SECONDS = 90, PAGE = 10;
 
@@ -72,7 +70,6 @@ module.exports = (S, log) => {
   }
 
   function parseBets(bets) {
-    if (typeof bets === 'string') { try { bets = JSON.parse(bets); } catch (e) { bets = null; } }
     return Array.isArray(bets) ? bets.map((b) => ({ number: String(b.number), betValue: +b.betValue })) : null;
   }
 
@@ -132,7 +129,6 @@ module.exports = (S, log) => {
       return ok('User details updated successfully', pub(u));
     }),
     getAllTransaction: withUser(transactions),
-    viewTransactionDetailsWithPagination: withUser(transactions),
     redeemMoney: withUser((u, b) => {
       const account = String(b.tranferMethod || '').trim(), amount = int(b.amount);
       if (!account || !(amount > 0)) return fail('Enter a valid account and amount');
@@ -172,7 +168,6 @@ module.exports = (S, log) => {
     getAllSpinWheelValue: () => ok('success', S.spinWheelValues.map((value, i) => ({ id: i + 1, value }))),
     getAllTournament: () => ok('success', S.tournaments),
     getAllChipsCriterias: () => ok('success', S.chipsCriterias),
-    getChipsCriterias: () => ok('success', S.chipsCriterias),
     getMatchId: withUser(() => {
       const t = Date.now() / 1000;
       let m = [...liveMatches.values()].find((x) => x.number === null);
@@ -207,25 +202,24 @@ module.exports = (S, log) => {
   };
   const byName = new Map(Object.keys(calls).map((k) => [k.toLowerCase(), calls[k]]));
 
-  function parseBody(text, type) {
-    if (!text) return {};
-    if (!/urlencoded/i.test(type || '')) { try { const j = JSON.parse(text); if (j && typeof j === 'object') return j; } catch (e) { /* form */ } }
-    return Object.fromEntries(new URLSearchParams(text));
+  function parseBody(text) {
+    try { const j = JSON.parse(text); if (j && typeof j === 'object') return j; } catch (e) { /* not JSON: no fields */ }
+    return {};
   }
 
   return (req, res) => {
     const chunks = [];
     req.on('data', (c) => chunks.push(c));
     req.on('end', () => {
-      const url = new URL(req.url, 'http://localhost');
-      const name = (/\/MobileApi\/Mobileapi\/([^/]+)\/?$/i.exec(url.pathname) || [])[1];
+      const path = req.url.split('?')[0];
+      const name = (/\/MobileApi\/Mobileapi\/([^/]+)\/?$/i.exec(path) || [])[1];
       const send = (code, reply) => {
         res.writeHead(code, { 'Content-Type': 'application/json' });
         res.end(JSON.stringify(reply));
       };
       const call = name && byName.get(name.toLowerCase());
-      if (!call) return send(404, fail('Unknown call ' + url.pathname));
-      const body = Object.assign(Object.fromEntries(url.searchParams), parseBody(Buffer.concat(chunks).toString('utf8'), req.headers['content-type']));
+      if (!call) return send(404, fail('Unknown call ' + path));
+      const body = parseBody(Buffer.concat(chunks).toString('utf8'));
       const token = req.headers.token || body.token || body.auth || '';
       let reply;
       try { reply = call({ body, token }); } catch (e) { log('error in', name, e.stack); reply = fail('Server error'); }
