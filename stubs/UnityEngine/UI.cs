@@ -88,6 +88,15 @@ namespace UnityEngine.UI
         public Graphic targetGraphic { get; set; }
         /// <summary>The target graphic as an Image; unset, the Image beside it (as the editor wires a new button).</summary>
         public Image image { get => targetGraphic as Image ?? GetComponent<Image>(); set => targetGraphic = value; }
+
+        /// <summary>A Slider's or Scrollbar's value: clamped to 0..1, and a change tells the event.</summary>
+        internal static void SetClamped(ref float field, float value, UnityEvent<float> changed)
+        {
+            var v = Mathf.Clamp01(value);
+            if (v == field) return;
+            field = v;
+            changed.Invoke(v);
+        }
     }
 
     public class Button : Selectable
@@ -127,17 +136,7 @@ namespace UnityEngine.UI
         float _value;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         /// <summary>Clamped to 0..1; a change tells onValueChanged.</summary>
-        public float value
-        {
-            get => _value;
-            set
-            {
-                var v = Mathf.Clamp01(value);
-                if (v == _value) return;
-                _value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => _value; set => SetClamped(ref _value, value, onValueChanged); }
     }
 
     public class Scrollbar : Selectable
@@ -146,17 +145,7 @@ namespace UnityEngine.UI
         float _value;
         public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
         /// <summary>Clamped to 0..1; a change tells onValueChanged.</summary>
-        public float value
-        {
-            get => _value;
-            set
-            {
-                var v = Mathf.Clamp01(value);
-                if (v == _value) return;
-                _value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => _value; set => SetClamped(ref _value, value, onValueChanged); }
     }
 
     public class ScrollRect : UIBehaviour

@@ -1,7 +1,8 @@
 // Stand-in for the game's MobileApi web host (https://www.game-server.example/roulette_virtual//MobileApi/Mobileapi/<name>):
 // accounts, points, transactions, transfers, top-ups, daily reward, spin wheel, tournaments, chips criteria and live matches,
-// answered from the state server.js keeps. POST a JSON body to .../MobileApi/Mobileapi/<name>. The signed-in user is the one whose login token comes in the "token" header (or a
-// token/auth body field); a token that matches no session is refused; without a token a body userId names the user.
+// answered from the state server.js keeps. POST a JSON body to .../MobileApi/Mobileapi/<name>. The signed-in user is the
+// one whose login token comes in the "token" header (or a token/auth body field); a token that matches no session is
+// refused; without a token a body userId names the user.
 // Every reply: {"status": 1 | 0, "message": …, "resultObject": …}; status 0 carries the reason in message.
 // user = {id, username, email, mobileNo, socialId, account_type, chips, gold}
 //   registration {username, email, socialId, password, mobileNo, accountType} -> user ("User already registered" for the same
@@ -12,8 +13,8 @@
 //   getUserDetailsByUserIdWithOutToken {userId} -> message "success", [{id, username, email, chips, gold, account_type}]; ids <= 0 are bots
 //   updateUserDetails {username, gamePoints, isSpin} + token -> user (name set when given; chips set to gamePoints, kept as a
 //       "Spin wheel" transaction when isSpin is "1")
-//   getAllTransaction {currentpage} + token -> {currentpage, totalPages, earned, spent,
-//       transactions [{id, date, description, amount}]} (page from 0, 10 rows, newest first)
+//   getAllTransaction {currentpage} + token -> {currentpage, totalPages, earned, spent, transactions [{id, date, description,
+//       amount}]} (page from 0, 10 rows, newest first)
 //   redeemMoney {tranferMethod (receiver's id, email or username), amount} + token -> sender's user; the points leave the sender
 //       at once and reach the receiver as a pending top-up request
 //   updateTopUpRequest {requestId, status ("2" accept: receiver credited, "3" reject: sender refunded)} + token -> user
