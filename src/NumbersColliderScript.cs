@@ -817,8 +817,8 @@ public class NumbersColliderScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears this player's amounts on all spots (refunded, and taken back on the server); spots with no
-    /// other players' chips are destroyed.
+    /// Clears this player's amounts on all spots (refunded, and taken back on the server); spots with other
+    /// players' chips keep and show only theirs, the others are destroyed.
     /// </summary>
     public void CancelAllBets()
     {
@@ -830,6 +830,7 @@ public class NumbersColliderScript : MonoBehaviour
             if (allChips[i].onlinePlayersAmount > 0)
             {
                 allChips[i].myAmount = 0;
+                allChips[i].totalAmount = allChips[i].onlinePlayersAmount;
             }
             else
             {
@@ -840,6 +841,7 @@ public class NumbersColliderScript : MonoBehaviour
                 i--;
             }
         }
+        toggleChips(isShowOtherPlayersChips);
         availableChips += betAmount;
         betAmount = 0;
         chipsOrder.Clear();

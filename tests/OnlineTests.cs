@@ -233,10 +233,15 @@ public class OnlineTests : Harness
         Bet("7");
         Bet("8");
         Assert.Equal(start - 20, Chips);
+        // A place shared with another player keeps only their chips, labelled with their amount.
+        Until(() => Table.allChips.Any(c => c.onlinePlayersAmount > 0 && c.myAmount == 0), 25);
+        var shared = Table.allChips.First(c => c.onlinePlayersAmount > 0 && c.myAmount == 0);
+        Bet(shared.number.name);
         Click("Canvas/In_Game/BOTTOM/CancelAllBet");
-        Assert.Equal(0, MyAmount("7") + MyAmount("8"));
+        Assert.Equal(0, MyAmount("7") + MyAmount("8") + shared.myAmount);
         Assert.Equal(start, Chips);
         Assert.Equal("0", BetText);
+        Assert.Equal("" + shared.onlinePlayersAmount, shared.textMesh.text);
     }
 
     [Fact]
