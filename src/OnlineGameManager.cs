@@ -290,7 +290,8 @@ public class OnlineGameManager : MonoBehaviour
         {
             
         }
-        if(GameState.Instance.CURRENT_STATE != GStates.TOURNAMENT)
+        // A resend keeps the timeout that the first request started, so it still fires.
+        if(GameState.Instance.CURRENT_STATE != GStates.TOURNAMENT && !IsInvoking("OnRematchTimeOver"))
         ToggleRematchTimer( " Rematch Method ", true);
 
         WheelController.Instance.ResetPawnPos();
@@ -546,6 +547,7 @@ public class OnlineGameManager : MonoBehaviour
                 {
                     WheelController.Instance.ShowBallAtNumber(num);
                     InGameUiManager.instance.ShowLocalHistory();
+                    ToggleReconnectScreen(false);
                     // State 3 with time already used up means the round is finished. With bots
                     // only, nobody else will start a new round, so a rematch is requested here.
                     if (stateId == 3)
@@ -613,6 +615,7 @@ public class OnlineGameManager : MonoBehaviour
         }
         else
         {      SocketController.instance.ResetConnection();
+            ToggleRematchResponseTimer(false);
             InGameUiManager.instance.EndTournamnets_showMessage("Connection time out" , "  OnRematchTimeOver 1 " );
         }
     }

@@ -90,8 +90,7 @@ public class OnlinePlayersManager : MonoBehaviour {
             SocketController.instance.ROOM_NO = j[0]["body"]["matchIdArray"]["roomNo"].ToString();
         }
 
-        // previousMatchId is cleared by ResetData, which runs at the top of this method, so it is
-        // always empty by the time this check runs.
+        // A repeated match id skips the per-match resets below.
         if (previousMatchId == SocketController.instance.MATCH_ID)
         {
             LogHandller.LogError("Match Id is Same ... returning from startMatch ... ");
@@ -139,10 +138,9 @@ public class OnlinePlayersManager : MonoBehaviour {
         var serverData = JsonMapper.ToObject(serverResponse);
 
         InGameUiManager.instance.togglePopUP(Screens.TOURNAMENT_SUMMARY, true);
-        // This finds the local player's row in the summary. The loop is bounded by the number of
-        // downloaded players, not by the body length, so a body shorter than that list throws. If
-        // no row matches, CurrentPosition keeps its old value.
-        for (var i = 0; i < onlinePlayersDetails.Count; i++)
+        // This finds the local player's row in the summary, over every row of the body. If no row
+        // matches, CurrentPosition keeps its old value.
+        for (var i = 0; i < serverData[0]["body"].Count; i++)
         {
             if (serverData[0]["body"][i]["userId"].ToString() == GameManeger.SharedInstance.USER_ID.ToString())
             {
@@ -177,7 +175,7 @@ public class OnlinePlayersManager : MonoBehaviour {
                Find("PlayerNameInpute").GetComponent<Text>().text = serverData[0]["body"][i]["username"].ToString();
 
             InGameUiManager.instance.PopUps[(int)Screens.TOURNAMENT_SUMMARY].transform.Find("CenterBg/Panel/Bg").GetChild(i).
-              Find("Total\u0010Chips").GetComponent<Text>().text = serverData[0]["body"][i]["winChips"].ToString();
+              Find("Total Chips").GetComponent<Text>().text = serverData[0]["body"][i]["winChips"].ToString();
 
             for (var k = 0; k < onlinePlayersDetails.Count; k++)
             {
@@ -430,6 +428,7 @@ public class OnlinePlayersManager : MonoBehaviour {
 				if (onlinePlayers [i].playerData.id == id1)
 				{
                     onlinePlayers.RemoveAt(i);
+                    onlinePlayersDetails.RemoveAll(d => d.id == id1);
                     LogHandller.LogError("removing player from list = " + id1);
                     break;
 				}
@@ -493,7 +492,6 @@ public class OnlinePlayersManager : MonoBehaviour {
                 onlinePlayers[i].ClearPlayerChips();
             }
         }
-        previousMatchId = string.Empty;
         IsLoadingOnlineScene = false;
         if(WheelController.Instance != null && WheelController.Instance.Pawn != null)
         {
@@ -506,6 +504,7 @@ public class OnlinePlayersManager : MonoBehaviour {
         {
             isDownloadingMissingPlayerData = isDownloadingUserData = false;
             onlinePlayers.Clear();
+            previousMatchId = string.Empty;
         }
     }
 
@@ -678,6 +677,7 @@ public class OnlinePlayersManager : MonoBehaviour {
                 yield return www;
 
                 string downloadedData = www.text;
+                www.Dispose ();
                 LogHandller.Log ("downloded data for missing id  " + userIds [i] + " downloadedData = " + downloadedData);
 
                 if (!string.IsNullOrEmpty (downloadedData)) 
@@ -693,7 +693,7 @@ public class OnlinePlayersManager : MonoBehaviour {
                         // looked up through the Graph API using the "email" field.
                         if (int.Parse (data.id) != GameManeger.SharedInstance.USER_ID
                             && int.Parse (idata ["resultObject"] [0] ["account_type"].ToString ()) == 1) {
-                            string profilePictureDownloadUrl = "http://graph.facebook.com/" + idata ["resultObject"] [0] ["email"] + "/picture?type=large";
+                            string profilePictureDownloadUrl = "https://graph.facebook.com/" + idata ["resultObject"] [0] ["email"] + "/picture?type=large";
                             WWW wwwpic = new WWW (profilePictureDownloadUrl);
                             yield return wwwpic;
                             if (wwwpic.texture != null) {
@@ -761,6 +761,7 @@ public class OnlinePlayersManager : MonoBehaviour {
 				yield return www;
                 
 				string downloadedData = www.text;
+				www.Dispose ();
 				LogHandller.Log ("downloded data for missing id  " + userIds [i] + " downloadedData = " + downloadedData);
 				if (!string.IsNullOrEmpty (downloadedData)) 
 				{
@@ -773,7 +774,7 @@ public class OnlinePlayersManager : MonoBehaviour {
 						data.availableCoin = long.Parse (idata ["resultObject"] [0] ["chips"].ToString ());
 						if (int.Parse (data.id) != GameManeger.SharedInstance.USER_ID
 							&& int.Parse (idata ["resultObject"] [0] ["account_type"].ToString ()) == 1) {
-							string profilePictureDownloadUrl = "http://graph.facebook.com/" + idata ["resultObject"] [0] ["email"] + "/picture?type=large";
+							string profilePictureDownloadUrl = "https://graph.facebook.com/" + idata ["resultObject"] [0] ["email"] + "/picture?type=large";
 							WWW wwwpic = new WWW (profilePictureDownloadUrl);
 							yield return wwwpic;
                             if (wwwpic.texture != null) {

@@ -42,6 +42,11 @@ public class SocketController : MonoBehaviour
         DoClose();
     }
 
+    void OnDestroy()
+    {
+        DoClose();
+    }
+
     public void CheckSocketState()
     {
         if (socket == null)
@@ -67,11 +72,11 @@ public class SocketController : MonoBehaviour
         SocketOptions options = new SocketOptions();
         if (GameManeger.SharedInstance.SelectNumber_SigleZeroDubbleZerotable == 0)
         {
-            manager = new SocketManager(new Uri(ServerSetting.Apply("http://www.game-server-one.example:3001/socket.io/")), options);
+            manager = new SocketManager(new Uri(ServerSetting.Apply("https://www.game-server-one.example:3001/socket.io/")), options);
         }
         else
         {
-            manager = new SocketManager(new Uri(ServerSetting.Apply("http://www.game-server-two.example:3001/socket.io/")), options);
+            manager = new SocketManager(new Uri(ServerSetting.Apply("https://www.game-server-two.example:3001/socket.io/")), options);
         }
 
         manager.Socket.On(SocketIOEventTypes.Connect, OnServerConnect);
@@ -872,12 +877,14 @@ public class SocketController : MonoBehaviour
     private void OnApplicationQuit()
     {
         SendLeaveTableRequest();
+        while (isMatchRunning && serverRequest.Count > 0) sendRequest();
         ResetConnection();
     }
 
     public void ResetConnection()
     {
         ToggleResponseWaitingTimer(false);
+        ResetTimeOverRoutine();
         isReconnecting = false;
         pendingActionToBeCall = PENDING_ACTION_TO_BE_CALL.NULL;
         isMatchRunning = isGameWaitingForReconnectResponse = false;

@@ -338,6 +338,9 @@ public class MenuWebTests : Harness
         EngineHost.TypeText("Canvas/PlayWithFriends_Pannal/JoinRoomPWF_Pannal/RoomCode", "99999");
         Click("Canvas/PlayWithFriends_Pannal/JoinRoomPWF_Pannal/JoinButtonInJoinroom");
         Until(() => Text(Message) == "Entered room code not found." && !Active("Canvas/loadingPannal"));
+        // The refused join's response watch ends with the connection: no time-out follows.
+        EngineHost.Advance(22);
+        Assert.Equal("Entered room code not found.", Text(Message));
 
         // Five friends fill a room the user created; joining it then is refused.
         Key(KeyCode.Escape);

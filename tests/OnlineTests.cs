@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -348,6 +349,12 @@ public class OnlineTests : Harness
         Assert.True(WheelController.Instance.ballMesh.enabled);
         Assert.Equal(number, WheelController.Instance.currentNumber);
         Assert.True(Camera.main.transform.position.y > 30);
+
+        // A server that never answers the rematch: the resends keep the first timeout, which ends the table.
+        Until(() => Popup(Screens.WIN) || Popup(Screens.LOSE), 30);
+        SocketController.instance.Disconnect();
+        EngineHost.Advance(30);
+        Assert.Equal("Connection time out", Text("Canvas/MESSAGE_ENDTOURNAMENT/msg"));
     }
 
     [Fact]
@@ -374,6 +381,29 @@ public class OnlineTests : Harness
         Assert.True(Seat(1).IsUserLeft());
         Assert.True(Find("Players/Player2/Invite_Button").activeSelf);
         Assert.Equal(1, OnlinePlayersManager.instance.GetPlayerCount());
+
+        // A newcomer's profile seats the newcomer, and not again the player who left.
+        using var second = new Friend();
+        second.Emit("join-room", new { userId = second.Id, roomId = code });
+        Until(() => OnlinePlayersManager.instance.GetPlayerCount() == 2);
+        Assert.Equal("" + second.Id, Seat(1).playerData.id);
+        Assert.Null(OnlinePlayersManager.instance.getPlayer("" + friend.Id));
+
+        // Paused through the end of the spin: the status sync closes the reconnect screen and unmutes.
+        Chip(10);
+        Bet("red");
+        EngineHost.Advance(Timer.instance.GetCurrentTime() + 0.2f);
+        second.Emit("submit-bet", new { matchId = SocketController.instance.MATCH_ID, bets = new object[0] });
+        Until(() => WheelController.Instance.ballMesh.enabled);
+        EngineHost.Pause(true);
+        System.Threading.Thread.Sleep(20500);
+        EngineHost.Pause(false);
+        Until(() => !Popup(Screens.LOADING), 5);
+        Assert.False(AudioListener.pause);
+
+        // Quitting the app tells the table at once.
+        EngineHost.Quit();
+        Assert.True(System.Threading.SpinWait.SpinUntil(() => second.Heard.Any(h => h.Contains("left-play-with-friends") && h.Contains("\"userId\":" + Gm.USER_ID)), 5000));
     }
 
     /// <summary>
@@ -420,9 +450,21 @@ public class OnlineTests : Harness
         int me = names.IndexOf(Gm.UserName);
         string details = Text("Canvas/TOURNAMENT_SUMMARY/CenterBg/Panel/Tournamnets_Details");
         if (me == 0)
-            Assert.Equal("Your win " + Text("Canvas/TOURNAMENT_SUMMARY/CenterBg/Panel/Bg/Row1/Total\u0010Chips"), details);
+            Assert.Equal("Your win " + Text("Canvas/TOURNAMENT_SUMMARY/CenterBg/Panel/Bg/Row1/Total Chips"), details);
         else
             Assert.Equal("You lose.Your tournament position is " + (me + 1), details);
+
+        // The user's row is found over the whole summary: two rows, then five after a player left the table.
+        var others = OnlinePlayersManager.instance.onlinePlayersDetails.Select(d => d.id).Where(id => id != "" + Gm.USER_ID).ToList();
+        string Summary(IEnumerable<string> ids)
+        {
+            OnlinePlayersManager.instance.ShowTournamnets_Summary("[{\"body\":[" + string.Join(",", ids.Append("" + Gm.USER_ID)
+                .Select(id => "{\"userId\":" + id + ",\"username\":\"P\",\"winChips\":0}")) + "]}]");
+            return Text("Canvas/TOURNAMENT_SUMMARY/CenterBg/Panel/Tournamnets_Details");
+        }
+        Assert.Equal("You lose.Your tournament position is 2", Summary(others.Take(1)));
+        OnlinePlayersManager.instance.onUserLeft("[{\"body\":{\"userId\":" + others[0] + "}}]");
+        Assert.Equal("You lose.Your tournament position is 5", Summary(others));
     }
 
     Friend friend;
@@ -432,6 +474,7 @@ public class OnlineTests : Harness
     {
         readonly SocketIOClient.SocketIO io;
         public readonly int Id;
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
         public Friend()
         {
@@ -442,6 +485,7 @@ public class OnlineTests : Harness
                 new System.Net.Http.StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
             Id = (int)Newtonsoft.Json.Linq.JObject.Parse(reply)["resultObject"]["id"];
             io = new SocketIOClient.SocketIO(new Uri(server), new SocketIOClient.SocketIOOptions { Transport = SocketIOClient.Common.TransportProtocol.WebSocket });
+            io.OnAny((name, ctx) => { Heard.Enqueue(ctx.RawText); return System.Threading.Tasks.Task.CompletedTask; });
             io.ConnectAsync().Wait(5000);
         }
 

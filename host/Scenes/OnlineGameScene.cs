@@ -280,7 +280,7 @@ public static class OnlineGameScene
         {
             var row = Obj("Row" + (i + 1), rows);
             Label("PlayerNameInpute", row);
-            Label("Total\u0010Chips", row);
+            Label("Total Chips", row);
             Add<Image>("Pic", Obj("ProfilePic", row));
         }
         Event("Ok", Pop(Screens.TOURNAMENT_SUMMARY), BUTTON_EVENT.GOTO_MENU);

@@ -239,9 +239,10 @@ namespace BestHTTP.SocketIO
             return list.ToArray();
         }
 
-        static Task Drop(SocketIOClient.SocketIO c) => Task.Run(async () =>
+        // Emits already handed on go out before the connection ends.
+        Task Drop(SocketIOClient.SocketIO c) => Task.Run(async () =>
         {
-            try { await c.DisconnectAsync(); } catch (Exception) { }
+            try { await sending; await Task.Delay(100); await c.DisconnectAsync(); } catch (Exception) { }
             c.Dispose();
         });
 
