@@ -312,19 +312,16 @@ public class MainMenuController : MonoBehaviour
         for (int i = 0; i < parnt_redeemHistory.transform.childCount; i++)
         {
             Destroy(parnt_redeemHistory.transform.GetChild(i).transform.gameObject);
-            break;
         }
 
         for (int i = 0; i < parnt_TransferableredeemHistory.transform.childCount; i++)
         {
             Destroy(parnt_TransferableredeemHistory.transform.GetChild(i).transform.gameObject);
-            break;
         }
 
         for (int i = 0; i < parnt_RecievableredeemHistory.transform.childCount; i++)
         {
             Destroy(parnt_RecievableredeemHistory.transform.GetChild(i).transform.gameObject);
-            break;
         }
     }
     public void RecievTopUp()
