@@ -172,24 +172,33 @@ public class Scroller : MonoBehaviour
 		// the right wrap edge (last chip), and z is the container centre, which ScaleObject and
 		// MoveAtSelectedChips use.
 		boundries = new Vector3 (childObject[0].position.x, childObject[childObject.Length-1].position.x, objectToScroll.position.x);
-		backgroundChipsBoundries = new Vector3 (backGroundChildObject[0].position.x, backGroundChildObject[backGroundChildObject.Length-1].position.x, backgroundObjectToScroll.position.x);
+		// Without a background row (a paired count of 4 or less, above) there are no background
+		// edges to keep.
+		if (backGroundChildObject.Length > 0)
+		{
+			backgroundChipsBoundries = new Vector3 (backGroundChildObject[0].position.x, backGroundChildObject[backGroundChildObject.Length-1].position.x, backgroundObjectToScroll.position.x);
+		}
 		DISTANCE_BETWEEN_MIN_MAX_SCALE = MAX_SCALE - MIN_SCALE;
 		screenBoundries = new Rect(Screen.width * .32f, 0, Screen.width * .64f, Screen.height * .13f);
 
 		childObject [0].GetChild (0).gameObject.SetActive (false);
 		childObject [0].GetComponent<RawImage> ().enabled = false;
-		backGroundChildObject [0].GetChild (0).gameObject.SetActive (false);
-		backGroundChildObject [0].GetComponent<RawImage> ().enabled = false;
+		if (backGroundChildObject.Length > 0)
+		{
+			backGroundChildObject [0].GetChild (0).gameObject.SetActive (false);
+			backGroundChildObject [0].GetComponent<RawImage> ().enabled = false;
+		}
 
 		// The delay lets the first snap and scale settle before the centred chip is reported; the
 		// loading panel closes after that.
 		Invoke ("FindCenterChips",1);
 		Invoke ("OffLoadingPannal", 1.5f);
 		float xDiff = objectToScroll.position.x - childObject [0].position.x;
-		// Moves the container so chip 0 sits on the centre. dragAmount is set to 1 for a moment so
-		// CheckChildPos wraps in the positive direction, then reset to 0 so no momentum carries
-		// into the first frame.
+		// Moves the container so chip 0 sits on the centre, and the background row the other way.
+		// dragAmount is set to 1 for a moment so CheckChildPos wraps both rows as for a drag to the
+		// right, then reset to 0 so no momentum carries into the first frame.
 		objectToScroll.Translate (xDiff, 0, 0);
+		ScrollBackgroundScroll ();
 		dragAmount = 1f;
 		CheckChildPos ();
 		dragAmount = 0f;

@@ -104,6 +104,13 @@ public class GamePlayTests : Harness
         Raise();
         Tap("Board/Numbers/17/17");
         Assert.Equal(placed, Label("Board/Numbers/17/17"));
+
+        // Limits leaving four chips or fewer give no background row; the row still starts and the loading panel closes.
+        WebServices.instance.GetChipsCriterias().SinglePlayer.MAX_CHIPS_TO_SHOW = 10;
+        Load("GamePlay");
+        EngineHost.Advance(2f);
+        Assert.False(Ui.loadingPannal.activeSelf);
+        Assert.Equal("1", Nsb.getSelectChipUi);
     }
 
     [Fact]
