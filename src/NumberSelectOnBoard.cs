@@ -111,10 +111,10 @@ public class NumberSelectOnBoard : MonoBehaviour
                     InvokeRepeating("GetChipPlace", 0, 0.15f);
                 }
             }
-			// On release, every highlight on the board is switched off and the repeat placement
-			// stops. Without the CancelInvoke, chips would keep being added after the finger is
-			// lifted.
-			if( touch.phase == TouchPhase.Ended)
+			// On release, or when the system cancels the touch, every highlight on the board is
+			// switched off and the repeat placement stops. Without the CancelInvoke, chips would keep
+			// being added after the touch is over.
+			if( touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
            {
 		for( int i=0 ; i < SelectedEffectObj.Length ; i++)
 		{
