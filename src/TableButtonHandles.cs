@@ -68,6 +68,8 @@ public class TableButtonHandles : MonoBehaviour
         _NotificationSettingsPanel = GameObject.Find("Notification_setting_panel");
         // set off gameobjects 
         _MainSettings_panel.gameObject.SetActive(false);
+        // The settings panel opens on its general tab.
+        _NotificationSettingsPanel.gameObject.SetActive(false);
         _Friends_Panel.gameObject.SetActive(false);
         _leave_table_panel.gameObject.SetActive(false);
         _menuPanel.gameObject.SetActive(false);
@@ -76,7 +78,6 @@ public class TableButtonHandles : MonoBehaviour
         _Store_Panel.gameObject.SetActive(false);
 
     }
-    int counter;
     public void HandleButtons()
     {
         // Buttons are told apart by the selected object's ToString(), which Unity formats as the
@@ -96,12 +97,9 @@ public class TableButtonHandles : MonoBehaviour
                 _chat_panel.gameObject.SetActive(true);
                 break;
             case "Drop_btn (UnityEngine.GameObject)":
-                // The same counter is shared with the menu button. Pressing the menu button in
-                // between shifts the parity, so the drop panel's next state depends on both
-                // buttons' presses, not on this button alone. The first press gives 1, which is
-                // odd, so it deactivates a panel that Start already hid.
-                counter = counter + 1;
-                if (counter % 2 == 1)
+                // Each press flips the drop panel from its own shown or hidden state, so the first
+                // press shows it and the menu button has no say in it.
+                if (_dropPanel.activeSelf)
                 {
                     _dropPanel.gameObject.SetActive(false);
                 }
@@ -111,10 +109,9 @@ public class TableButtonHandles : MonoBehaviour
                 }
                 break;
             case "Menu_btn (UnityEngine.GameObject)":
-                // Shares the counter with the drop button. Starting from 0, the first press makes
-                // it 1 and hides the already hidden menu, and the second press (2) shows it.
-                counter = counter + 1;
-                if (counter % 2 == 1)
+                // Flips the menu from its own state, so a press always opens a hidden menu, also
+                // one that another button hid.
+                if (_menuPanel.activeSelf)
                 {
                     _menuPanel.gameObject.SetActive(false);
                 }

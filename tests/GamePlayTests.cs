@@ -329,9 +329,12 @@ public class GamePlayTests : Harness
         Click(Root + "Chat_window_panel");
         Assert.False(Open("Chat_window_panel"));
 
+        // One press opens the drop-down and the menu each, and a press on one leaves the other as it is.
+        Click(Root + "Drop_btn");
         Click(Root + "Menu_btn");
-        Click(Root + "Menu_btn");
-        Assert.True(Open("Menu_panel"));
+        Assert.True(Open("Drop_down") && Open("Menu_panel"));
+        Click(Root + "Drop_btn");
+        Assert.True(!Open("Drop_down") && Open("Menu_panel"));
         Click(Root + "Menu_panel/Settings_btn");
         Assert.True(Open("Settings_panel") && !Open("Menu_panel"));
         Click(Root + "Settings_panel/Notification_set_btn");
@@ -351,7 +354,6 @@ public class GamePlayTests : Harness
         Assert.False(Open("Store_Panel"));
 
         Click(Root + "Menu_btn");
-        Click(Root + "Menu_btn");
         Click(Root + "Menu_panel/Invite_friends_btn");
         Assert.True(Open("Invite_frineds_panel"));
         Click(Root + "Invite_frineds_panel/Invite_close_btn");
@@ -367,11 +369,9 @@ public class GamePlayTests : Harness
         Assert.False(Open("Friends_Panel"));
 
         Click(Root + "Menu_btn");
-        Click(Root + "Menu_btn");
         Click(Root + "Menu_panel/Leave_table_btn");
         Click(Root + "LeaveTable_confirm/leave_No_btn");
         Assert.False(Open("LeaveTable_confirm") || Open("Menu_panel"));
-        Click(Root + "Menu_btn");
         Click(Root + "Menu_btn");
         Click(Root + "Menu_panel/Leave_table_btn");
         Click(Root + "LeaveTable_confirm/leave_yes_btn");
