@@ -23,9 +23,11 @@ public class NumberWheel : MonoBehaviour
         {
              if (coll.gameObject.tag == "Ball")
             {
-      // Impulse is added on every physics step of contact, so a resting ball keeps receiving it
-      // each step.
+      // One jump, then the wheel waits its delay again, so the further physics steps of the
+      // contact add no impulse.
       _RBBall.AddForce(jumpOnWheelNumber, ForceMode.Impulse);
+      isSpeenForNumberWheel = false;
+      StartCoroutine(CO_WaiForCollision());
             }
         }
     }
@@ -34,7 +36,7 @@ public class NumberWheel : MonoBehaviour
 
     /// <summary>
     /// The wheel applies no force until this delay ends, so the ball can settle for the first 1.2
-    /// seconds after Start.
+    /// seconds after Start and after each jump.
     /// </summary>
     IEnumerator CO_WaiForCollision()
     {

@@ -421,6 +421,11 @@ public class GamePlayTests : Harness
         EngineHost.Frame(0.02f);
         Assert.Equal(Vector3.zero, ball.GetComponent<Rigidbody>().velocity);
         Assert.True(ball.transform.position.magnitude < 1e-4f);
+        // Two physics steps of contact with the number ring give one jump.
+        var contact = new Collision { collider = ball.GetComponent<Collider>() };
+        Ui.numberWheel.SendMessage("OnCollisionStay", contact);
+        Ui.numberWheel.SendMessage("OnCollisionStay", contact);
+        Assert.Equal(Ui.numberWheel.jumpOnWheelNumber, ball.GetComponent<Rigidbody>().velocity);
         EngineHost.PressKey(KeyCode.A);
         EngineHost.Frame(0.02f);
         Assert.True(Quaternion.Angle(wheel.rotation, Quaternion.identity) < 0.1f);
