@@ -6,7 +6,7 @@ public class occludeLights : MonoBehaviour
 
     private const float OccludeDist = 100f;
 
-    List<Light> Lights = new List<Light>();
+    public List<Light> Lights = new List<Light>();
 
     void Update()
     {

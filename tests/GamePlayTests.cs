@@ -429,6 +429,14 @@ public class GamePlayTests : Harness
         EngineHost.PressKey(KeyCode.A);
         EngineHost.Frame(0.02f);
         Assert.True(Quaternion.Angle(wheel.rotation, Quaternion.identity) < 0.1f);
+
+        // The camera's occludeLights turns the lights off beyond 100 units and on again within.
+        lights.position += Vector3.forward * 200;
+        EngineHost.Frame(0.02f);
+        Assert.False(lights.GetComponent<Light>().enabled);
+        lights.position -= Vector3.forward * 200;
+        EngineHost.Frame(0.02f);
+        Assert.True(lights.GetComponent<Light>().enabled);
     }
 
     [Fact]

@@ -210,7 +210,7 @@ public static class GamePlayScene
         Add<RotateNewObj>("Turret", wheel).turnSpeed = 90;
         var lights = Obj("Lights");
         lights.AddComponent<RotatorScript>();
-        lights.AddComponent<Light>();
+        ui.TableCamera.GetComponent<occludeLights>().Lights.Add(lights.AddComponent<Light>());
         var particles = Obj("WinParticles", wheel);
         particles.transform.localPosition = new Vector3(0, 1, 0);
         particles.AddComponent<ParticleSystem>();
