@@ -39,9 +39,8 @@ myBall=BallSpawner.ins.ball;
         if (coll.gameObject.tag == "Ball")
         {
             isCollideRing = true;
-            // Scaling by Time.deltaTime inside a collision callback makes the impulse depend on
-            // the physics step, e.g. a 0.02 step gives one fiftieth of ringCollision.
-            _RBBall.AddForce(ringCollision * Time.deltaTime, ForceMode.Impulse);
+            // An impulse is applied whole, once, so it is not scaled by the step time.
+            _RBBall.AddForce(ringCollision, ForceMode.Impulse);
         }
     }
 
