@@ -1173,7 +1173,8 @@ public class NumbersColliderScript : MonoBehaviour
                 else
                 {
                     Debug.LogError("Chips Index not found ... allChipListIndex = " + index);
-                    Debug.LogError("Chips Index not found ... myAmount = " + allChips[index].myAmount);
+                    if (index >= 0)
+                        Debug.LogError("Chips Index not found ... myAmount = " + allChips[index].myAmount);
                 }
             }
             else

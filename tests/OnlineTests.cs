@@ -234,6 +234,13 @@ public class OnlineTests : Harness
         Bet("7");
         Bet("8");
         Assert.Equal(start - 20, Chips);
+        // Undo passes over a place cleared in remove mode and takes back the chip placed before it.
+        Click("Canvas/In_Game/BOTTOM/CancelSpecificBet");
+        Tap(Place("8"));
+        Click("Canvas/In_Game/BOTTOM/CancelSpecificBet");
+        Click("Canvas/In_Game/BOTTOM/Undo");
+        Assert.Equal(0, MyAmount("7"));
+        Assert.Equal(start, Chips);
         // A place shared with another player keeps only their chips, labelled with their amount.
         Until(() => Table.allChips.Any(c => c.onlinePlayersAmount > 0 && c.myAmount == 0), 25);
         var shared = Table.allChips.First(c => c.onlinePlayersAmount > 0 && c.myAmount == 0);
