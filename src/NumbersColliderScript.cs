@@ -889,7 +889,7 @@ public class NumbersColliderScript : MonoBehaviour
 
             chipsOrder.Clear();
             // The undo order is restored from the last round so Undo can step back through the
-            // reloaded chips.
+            // reloaded chips; a refused reload drops it again below.
             chipsOrder = new List<ChipsOrder>(previousChipsOrder);
 
 
@@ -941,6 +941,7 @@ public class NumbersColliderScript : MonoBehaviour
             else
             {
                 InGameUiManager.instance.showMessage("Insufficient chips.", true);
+                chipsOrder.Clear();
             }
             previousChips.Clear();
             RequiredChipForPreviousBet = 0;
