@@ -220,13 +220,13 @@ public class NumbersColliderScript : MonoBehaviour
 
     /// <summary>
     /// After a 0.2 s hold the press counts as held and repeats castRay every 0.05 s until released.
-    /// A plain click leaves the state at CLICK, so only that one chip is placed.
+    /// A plain click is released before then, so only that one chip is placed.
     /// </summary>
     IEnumerator waitAndCreateChips()
     {
         isCoroutineRunning = true;
         yield return new WaitForSeconds(MOUSE_PRESSED_DELAY);
-        if (mouseState == MouseState.NULL)
+        if (mouseState == MouseState.CLICK)
         {
             mouseState = MouseState.PRESSED;
         }

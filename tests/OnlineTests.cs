@@ -122,6 +122,12 @@ public class OnlineTests : Harness
         Bet("1_2_4_5");
         Assert.Equal(10, MyAmount("1_2_4_5"));
         Assert.Equal("20", BetText);
+        // A press held on a place keeps placing the chip (every 0.05 s after 0.2 s) until it is let go.
+        var held = EngineHost.ScreenPointOf(Place("18"));
+        EngineHost.Drag(held, held, 10);
+        EngineHost.Advance(0.6f);
+        Assert.True(MyAmount("18") > 10);
+        Assert.Equal(chips - 20 - MyAmount("18"), Chips);
 
         Tap(Find("Players/Player2/Profile_Picture"));
         Assert.True(Popup(Screens.PROFILE));
