@@ -960,12 +960,11 @@ public class NumbersColliderScript : MonoBehaviour
         {
             return;
         }
-        // The whole current bet must fit in the balance before doubling starts, so with betAmount
-        // 100 and availableChips 200 the check fails (200 >= 200) and the message asks for 0 more
-        // chips.
-        if ((betAmount * 2) >= availableChips)
+        // Doubling adds the current bet once more, so only that must fit in the balance: with
+        // betAmount 100 and availableChips 60 the message asks for 40 more chips.
+        if (betAmount > availableChips)
         {
-            long walletChips = (betAmount * 2) - availableChips;
+            long walletChips = betAmount - availableChips;
             InGameUiManager.instance.showMessage("You need more " + walletChips + " chips for double bet.", true);
             return;
         }
@@ -974,7 +973,7 @@ public class NumbersColliderScript : MonoBehaviour
             // A spot is doubled only when the doubled amount stays within maxBetAmount and the
             // balance still covers the added half; other spots are skipped, so a double can be
             // partial.
-            if (allChips[i].myAmount > 0 && (allChips[i].myAmount * 2) <= maxBetAmount && availableChips > allChips[i].myAmount)
+            if (allChips[i].myAmount > 0 && (allChips[i].myAmount * 2) <= maxBetAmount && availableChips >= allChips[i].myAmount)
             {
                 // The camera checks run inside the loop, so a return here can leave earlier spots
                 // already doubled while later ones are untouched and no -3 request is sent.

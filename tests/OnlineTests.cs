@@ -256,6 +256,15 @@ public class OnlineTests : Harness
         Assert.Equal(start, Chips);
         Assert.Equal("0", BetText);
         Assert.Equal("" + shared.onlinePlayersAmount, shared.textMesh.text);
+
+        // Doubling needs only the added amount in the chips: a bet of over a third of them still doubles.
+        Chip(500);
+        for (int k = 1; Chips >= 2 * Table.betAmount; k++)
+            Bet("" + k);
+        long bet = Table.betAmount;
+        Click("Canvas/In_Game/BOTTOM/DoubleUp");
+        Assert.Equal(2 * bet, Table.betAmount);
+        Assert.Equal(start - 2 * bet, Chips);
     }
 
     [Fact]
