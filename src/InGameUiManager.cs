@@ -633,9 +633,14 @@ public class InGameUiManager : MonoBehaviour
                 break;
 
             case BUTTON_EVENT.SHARE_SHAREWITHSCRENSHOT:
-                // The share popup closes before the timer check, so it closes even when the share
-                // itself is refused.
+                // The share popup closes, and the audio paused for the screenshot plays again,
+                // before the timer check, so both happen even when the share itself is refused.
                 togglePopUP(Screens.SHAREWITHSCRENSHOT, false);
+                if (tempMusic == 1)
+                {
+                    AudioListener.pause = false;
+                    tempMusic = 0;
+                }
                 if (!Timer.instance.EndTimer())
                     return;
                 // Records the first share once, both in memory and in PlayerPrefs.
@@ -647,11 +652,6 @@ public class InGameUiManager : MonoBehaviour
 
 
 
-                if (tempMusic == 1)
-                {
-                    AudioListener.pause = false;
-                    tempMusic = 0;
-                }
                 SoundController.Instance.PlayClickSound();
                 CallShareButton();
                 break;

@@ -313,7 +313,11 @@ public class OnlineTests : Harness
         // A round lost on a straight number (or, rarely, won), then a spin: the win goes onto the chips the round left.
         Chip(10);
         Bet("17");
+        // A share refused once the bets close still lets the audio that the screenshot paused play again.
+        Press("Canvas/In_Game/Screenshot");
         EngineHost.Advance(Timer.instance.GetCurrentTime() + 0.2f);
+        Press("Canvas/SHAREWITHSCRENSHOT/Share");
+        Assert.False(AudioListener.pause);
         Until(() => WheelController.Instance.ballMesh.enabled);
         Until(() => Popup(Screens.WIN) || Popup(Screens.LOSE), 30);
         long left = ServerChips();
