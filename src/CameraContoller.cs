@@ -52,7 +52,7 @@ public class CameraContoller : MonoBehaviour
         // call.
         TimerForTableGotoBack = 7;
         InvokeRepeating("DecreasetimeForTableGotoBack", 1f, 1f);
-		IsCameraTopPOs = false;
+		IsCameraTopPOs = true;
 	}
 
 	public void DecreasetimeForTableGotoBack()
@@ -236,8 +236,8 @@ public class CameraContoller : MonoBehaviour
             pathCamera[0].GetComponent<CPC_CameraPath>().StopPath();
 		}
 
-		// true restores the Awake pose and clears the countdown; false parks the camera at
-		// camDownPos.
+		// true restores the Awake pose (the table down) and clears the countdown; false parks the
+		// camera at camDownPos.
 		if (isSetAtMainPos)
 		{
 			mainCam.transform.position = initialPos;
@@ -248,6 +248,7 @@ public class CameraContoller : MonoBehaviour
 			CancelInvoke("DecreasetimeForTableGotoBack");
 			TimerForTableGotoBack_flag = false;
 			TimerForTableGotoBack = 0;
+			IsCameraTopPOs = false;
 		}
 		else
 		{
