@@ -142,9 +142,11 @@ public class CameraContoller : MonoBehaviour
         TimerForTableGotoBack = 0;
         TimerForTableGotoBack_flag = false;
 
+		// A sequence still running is stopped first, so one coroutine drives the camera.
 		if (isCameraCoroutineRunning)
 		{
 			Debug.LogError("Cam Corotine is already runing ... ");
+			StopCameraCoroutines();
 		}
 		// Started by name so StopCoroutine("ChageCameraAngleForOnline") can stop it.
 		StartCoroutine("ChageCameraAngleForOnline");
