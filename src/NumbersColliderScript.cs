@@ -1118,9 +1118,6 @@ public class NumbersColliderScript : MonoBehaviour
                     // Update My Amount
                     allChips[index].myAmount = allChips[index].myAmount - data.amount;
 
-                    // The full undo amount is sent to the server before it is clamped below, so
-                    // the server gets the order amount even when less was left on the spot.
-                    addToCurrentChips(data.number, data.amount * -1);
                     // If the spot held less than the undone amount, for example 30 left against an
                     // undo of 50, the refund becomes 50 + (-20) = 30 and myAmount is set to 0.
                     if (allChips[index].myAmount < 0)
@@ -1128,6 +1125,8 @@ public class NumbersColliderScript : MonoBehaviour
                         data.amount += allChips[index].myAmount;
                         allChips[index].myAmount = 0;
                     }
+                    // The server is told the amount taken back after that clamp.
+                    addToCurrentChips(data.number, data.amount * -1);
                     // Update Total amount
                     allChips[index].totalAmount = allChips[index].totalAmount - data.amount;
 
@@ -1194,7 +1193,7 @@ public class NumbersColliderScript : MonoBehaviour
 
     /// <summary>
     /// Gives the index of the largest chip value not above amount, or 0 when amount is below all
-    /// values; an amount at or above the top value also gives 0.
+    /// values; an amount at or above the top value gives the top index.
     /// </summary>
     public int getChipIndexByAmount(int amount)
     {
@@ -1208,7 +1207,7 @@ public class NumbersColliderScript : MonoBehaviour
                     return 0;
             }
         }
-        return 0;
+        return chipsValues.Length - 1;
     }
 
     /// <summary>
