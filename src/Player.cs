@@ -414,7 +414,7 @@ public class Player : MonoBehaviour
         {
             NumbersColliderScript.instance.AddOnlinePlayersPreviousBet(previousChips.ToArray());
             // update plyer now
-            playerChips = new List<ChipsNumber>(previousChips);
+            playerChips = previousChips.ConvertAll(c => new ChipsNumber { number = c.number, onlinePlayersAmount = c.onlinePlayersAmount });
         }
     }
 
