@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The single player and live table (G1–G7) through the GamePlay scene the host builds, entered as the menu
+/// The single player and live table through the GamePlay scene the host builds, entered as the menu
 /// leaves it: a user signed in on the game server stand-in (ROULETTE_SERVER; it also gives the chips criteria)
 /// and the mode set.
 /// </summary>
@@ -68,7 +68,7 @@ public class GamePlayTests : Harness
     static int[] Range(int from, int count) => Enumerable.Range(from, count).ToArray();
 
     [Fact]
-    public void G1_ScrollerKeepsModeChipsAndCentredChipIsPlaced()
+    public void ScrollerKeepsModeChipsAndCentredChipIsPlaced()
     {
         Table(GStates.SINGLE_PLAYER);
         var values = Find("Canvas/Bottom/Scroller/Content").transform.Cast<Transform>().Select(t => t.name).Where(n => !n.Contains("Clone"));
@@ -114,7 +114,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G2_BetsOnEveryKindOfPlaceKeepChipsHighlightsAndTotals()
+    public void BetsOnEveryKindOfPlaceKeepChipsHighlightsAndTotals()
     {
         Table(GStates.SINGLE_PLAYER);
         Raise();
@@ -152,7 +152,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G2_BetRefusedWhenPointsShortOrAtTableMaximum()
+    public void BetRefusedWhenPointsShortOrAtTableMaximum()
     {
         Table(GStates.SINGLE_PLAYER, "2000");
         TapChip("100");
@@ -171,7 +171,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G3_UndoDoubleCancelAndRebet()
+    public void UndoDoubleCancelAndRebet()
     {
         Table(GStates.SINGLE_PLAYER);
         Raise();
@@ -220,7 +220,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G4_SinglePlayerRoundPaysByOddsAndSavesPoints()
+    public void SinglePlayerRoundPaysByOddsAndSavesPoints()
     {
         Table(GStates.SINGLE_PLAYER);
         Raise();
@@ -252,7 +252,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G4_LiveRoundCountsDownAndTakesTheServersNumber()
+    public void LiveRoundCountsDownAndTakesTheServersNumber()
     {
         Table(GStates.LIVE);
         Until(() => Ui.matchId != null);
@@ -289,7 +289,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G5_TableRisesOnFirstTapAndDropsSixSecondsAfterLastChip()
+    public void TableRisesOnFirstTapAndDropsSixSecondsAfterLastChip()
     {
         Table(GStates.SINGLE_PLAYER);
         var cam = Camera.main.transform;
@@ -316,7 +316,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G6_TableButtonsOpenAndClosePanels()
+    public void TableButtonsOpenAndClosePanels()
     {
         Table(GStates.SINGLE_PLAYER);
         const string Root = "Canvas/TableButtons/";
@@ -380,7 +380,7 @@ public class GamePlayTests : Harness
     }
 
     [Fact]
-    public void G7_WheelScriptsTurnAndFollowTheBall()
+    public void WheelScriptsTurnAndFollowTheBall()
     {
         Table(GStates.SINGLE_PLAYER);
         var wheel = Find("Wheel").transform;

@@ -2,20 +2,20 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The main menu's account jobs (M1–M7, M18–M20) through the scene the host builds.</summary>
+/// <summary>The main menu's account screens through the scene the host builds.</summary>
 public class MainMenuTests : Harness
 {
     static MainMenuController Menu => MainMenuController.Instance;
 
-    /// <summary>What the stand-ins log (to the console) while a runs.</summary>
-    static string Logged(System.Action a)
+    /// <summary>What the stand-ins log (to the console) while action runs.</summary>
+    static string Logged(System.Action action)
     {
         var log = new System.IO.StringWriter();
         var console = System.Console.Out;
         System.Console.SetOut(log);
         try
         {
-            a();
+            action();
         }
         finally
         {
@@ -60,7 +60,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M1_StartShowsLoadingThenLoginWithoutSession()
+    public void StartShowsLoadingThenLoginWithoutSession()
     {
         Load("MainMenu");
         Assert.True(Active("Canvas/loadingPannal"));
@@ -76,7 +76,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M1_StoredSessionLogsInSilently()
+    public void StoredSessionLogsInSilently()
     {
         GuestLogin();
         string name = Gm.UserName;
@@ -89,7 +89,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M2_GuestLoginShowsNameAndPoints()
+    public void GuestLoginShowsNameAndPoints()
     {
         GuestLogin();
         Assert.True(Gm.USER_ID > 0);
@@ -100,7 +100,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M2_RefusedLoginShowsServerMessage()
+    public void RefusedLoginShowsServerMessage()
     {
         StartMenu();
         Gm.USER_ID = 1;
@@ -114,7 +114,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M3_OtpLogin()
+    public void OtpLoginNeedsOtpThenOpensMainMenu()
     {
         StartMenu();
         Click("Canvas/LoginPannal/LoginmenuOTPLogin");
@@ -131,7 +131,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M4_MessageOkRetriesLoginForKnownUser()
+    public void MessageOkRetriesLoginForKnownUser()
     {
         GuestLogin();
         Menu.DetactiveAllPannal();
@@ -146,7 +146,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M4_NetPopUpDropsTheMessage()
+    public void NetPopUpDropsTheMessage()
     {
         StartMenu();
         Gm.isClickNetPopUp = true;
@@ -158,7 +158,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M5_LogoutReturnsToLoginAndClearsProfile()
+    public void LogoutReturnsToLoginAndClearsProfile()
     {
         GuestLogin();
         Click("Canvas/MainMenuPannal/profile");
@@ -169,7 +169,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M5_SignOutForgetsTheSession()
+    public void SignOutForgetsTheSession()
     {
         OtpLogin();
         Gm.USER_ID = 9;
@@ -185,7 +185,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M6_ProfileShowsAndSavesName()
+    public void ProfileShowsAndSavesName()
     {
         GuestLogin();
         Click("Canvas/MainMenuPannal/profile");
@@ -202,7 +202,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M6_UnlinkedAccountOffersLinkInsteadOfSignOut()
+    public void UnlinkedAccountOffersLinkInsteadOfSignOut()
     {
         OtpLogin();
         Gm.AccountType = "2";
@@ -213,7 +213,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M7_VolumesApplyAndSurviveRestart()
+    public void VolumesApplyAndSurviveRestart()
     {
         OtpLogin();
         Click("Canvas/MainMenuPannal/MenuSettingButton");
@@ -235,7 +235,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M7_SettingTabsRulesAndSwipe()
+    public void SettingTabsRulesAndSwipe()
     {
         OtpLogin();
         Click("Canvas/MainMenuPannal/MenuSettingButton");
@@ -261,7 +261,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M18_EscapeWalksTheBackChain()
+    public void EscapeWalksTheBackChain()
     {
         StartMenu();
         Key(KeyCode.Escape);
@@ -289,7 +289,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M19_MenuButtonsReachTheStandIns()
+    public void MenuButtonsReachTheStandIns()
     {
         OtpLogin();
         Menu.SpinPanel.SetActive(true);
@@ -308,7 +308,7 @@ public class MainMenuTests : Harness
     }
 
     [Fact]
-    public void M20_LobbyScreens()
+    public void LobbyScreens()
     {
         StartMenu();
         var lobby = Find("Lobby").GetComponent<UiManagerNew>();

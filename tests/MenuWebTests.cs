@@ -11,7 +11,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu's web jobs (M8–M17) through the scene the host builds, against the game server stand-in
+/// The main menu's web calls through the scene the host builds, against the game server stand-in
 /// (ROULETTE_SERVER, as .ci/run starts it).
 /// </summary>
 public class MenuWebTests : Harness
@@ -70,7 +70,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M8_StoreTabsBillingAndFreeCoins()
+    public void StoreTabsBillingAndFreeCoins()
     {
         AtMainMenu();
         long points = Points;
@@ -89,7 +89,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M9_DailyRewardClaimedOnce()
+    public void DailyRewardClaimedOnce()
     {
         SignUp();
         Assert.False(Active("Canvas/MainMenuPannal"));
@@ -111,7 +111,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M10_SpinWheelLandsOnAValueAndCreditsIt()
+    public void SpinWheelLandsOnAValueAndCreditsIt()
     {
         AtMainMenu();
         long points = Points;
@@ -138,7 +138,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M11_TransactionHistoryPages()
+    public void TransactionHistoryPages()
     {
         AtMainMenu();
         Transform rows = Menu.HistoryPrefabParent.transform;
@@ -161,7 +161,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M11_PreviousNeverGoesBelowPageZero()
+    public void PreviousNeverGoesBelowPageZero()
     {
         AtMainMenu();
         Transform rows = Menu.HistoryPrefabParent.transform;
@@ -175,7 +175,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M12_PointTransfer()
+    public void PointTransfer()
     {
         int receiver = OtherAccount();
         AtMainMenu();
@@ -190,7 +190,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M12_EmptyTransferFieldIsRefused()
+    public void EmptyTransferFieldIsRefused()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/PointTransferButton");
@@ -201,7 +201,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M13_ReceivedTopUpAccepted()
+    public void ReceivedTopUpAccepted()
     {
         string receiver = SignUp();
         int receiverId = Gm.USER_ID;
@@ -229,7 +229,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M14_TableSelection()
+    public void TableSelection()
     {
         SignUp();
         Key(KeyCode.Escape);
@@ -275,7 +275,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M15_PlayByMode()
+    public void PlayByMode()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/PlayWithFriends");
@@ -296,7 +296,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M15_OnlinePlayStartsMatchmaking()
+    public void OnlinePlayStartsMatchmaking()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/OnlinePlay");
@@ -306,7 +306,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M16_PlayWithFriendsRoom()
+    public void PlayWithFriendsRoom()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/PlayWithFriends");
@@ -326,7 +326,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M16_JoinRefusesEmptyUnknownAndFullRooms()
+    public void JoinRefusesEmptyUnknownAndFullRooms()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/PlayWithFriends");
@@ -356,7 +356,7 @@ public class MenuWebTests : Harness
     }
 
     [Fact]
-    public void M17_TournamentListDetailAndJoin()
+    public void TournamentListDetailAndJoin()
     {
         AtMainMenu();
         Click("Canvas/MainMenuPannal/tournamenntpanel");

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The online table (O1–O9) against the game server stand-in (ROULETTE_SERVER), started from the main menu as a
+/// The online table against the game server stand-in (ROULETTE_SERVER), started from the main menu as a
 /// player does: guest login, a mode, MenuPlayButton (or the friends / tournament screens).
 /// </summary>
 public class OnlineTests : Harness
@@ -89,7 +89,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O1_MatchStartSeatsPlayersAndRunsTimer()
+    public void MatchStartSeatsPlayersAndRunsTimer()
     {
         StartOnline();
         Assert.Equal("Online_Game_Scene", SceneManager.GetActiveScene().name);
@@ -109,7 +109,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O2_TapPlacesChipAndSeatShowsProfile()
+    public void TapPlacesChipAndSeatShowsProfile()
     {
         StartOnline();
         long chips = Chips;
@@ -135,7 +135,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O2_InsufficientChipsRefused()
+    public void InsufficientChipsRefused()
     {
         StartOnline();
         Chip(500);
@@ -151,7 +151,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O3_OthersChipsAppearAndToggle()
+    public void OthersChipsAppearAndToggle()
     {
         StartOnline();
         Until(() => Table.allChips.Any(c => c.onlinePlayersAmount > 0 && c.myAmount == 0 && c.chip.activeSelf), 35);
@@ -174,7 +174,7 @@ public class OnlineTests : Harness
     /// lists the number; the rematch starts the next round, where the previous bet is replayed.
     /// </summary>
     [Fact]
-    public void O4_RoundPaysBetsAndRematches()
+    public void RoundPaysBetsAndRematches()
     {
         StartOnline();
         long start = Chips;
@@ -213,7 +213,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O5_BetToolsKeepChipsAndTotal()
+    public void BetToolsKeepChipsAndTotal()
     {
         StartOnline();
         long start = Chips;
@@ -268,7 +268,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O6_PopupsAndLeaveTable()
+    public void PopupsAndLeaveTable()
     {
         StartOnline();
         Press("Canvas/In_Game/Setting");
@@ -346,7 +346,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O7_PauseResumeSyncsBettingThenSpin()
+    public void PauseResumeSyncsBettingThenSpin()
     {
         StartOnline();
         Chip(10);
@@ -384,7 +384,7 @@ public class OnlineTests : Harness
     }
 
     [Fact]
-    public void O8_FriendLeavingDisconnectsSeatAndEndsFriendsTable()
+    public void FriendLeavingDisconnectsSeatAndEndsFriendsTable()
     {
         Login();
         Click("Canvas/MainMenuPannal/PlayWithFriends");
@@ -437,7 +437,7 @@ public class OnlineTests : Harness
     /// and the next one starts on its own, and the summary names the winner or the user's position.
     /// </summary>
     [Fact]
-    public void O9_TournamentRoundsEndInSummary()
+    public void TournamentRoundsEndInSummary()
     {
         Login();
         Click("Canvas/MainMenuPannal/tournamenntpanel");
