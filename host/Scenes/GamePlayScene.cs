@@ -168,8 +168,8 @@ public static class GamePlayScene
         for (int n = 0; n < 38; n++)
         {
             string name = n == 37 ? "00" : n.ToString();
-            float a = n * Mathf.PI * 2 / 38;
-            var at = new Vector3(Mathf.Sin(a), 0, Mathf.Cos(a));
+            float angle = n * Mathf.PI * 2 / 38;
+            var at = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle));
             var pocket = Obj(name, pockets);
             pocket.layer = IgnoreRaycast;
             pocket.transform.localPosition = at * 1.3f;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using static SceneKit;
 
 /// <summary>
-/// What the main menu's web jobs run through: the row prefabs WebServices fills (transactions, received
+/// What the main menu's web calls run through: the row prefabs WebServices fills (transactions, received
 /// top-ups, tournaments), the spin wheel, and the table-selection view (CameraScroller with its table and
 /// camera, Playerselection's table carousel).
 /// </summary>

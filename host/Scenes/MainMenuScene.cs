@@ -219,9 +219,9 @@ public static partial class MainMenuScene
         mmc.European_table_Rule = Blank("European_table_Rule");
         Button("American", rules, mmc.ONOFFRulesTableSelection).GetComponent<Image>().sprite = mmc.RulesScreen_ONTable;
         Button("European", rules, mmc.ONOFFRulesTableSelection).GetComponent<Image>().sprite = mmc.RulesScreen_OFFTable;
-        var text = Add<ScrollRect>("Panel", rules);
-        text.verticalScrollbar = Add<Scrollbar>("Scrollbar", text.gameObject);
-        Add<Image>("Image", text.gameObject).sprite = mmc.American_table_Rule;
+        var textScroll = Add<ScrollRect>("Panel", rules);
+        textScroll.verticalScrollbar = Add<Scrollbar>("Scrollbar", textScroll.gameObject);
+        Add<Image>("Image", textScroll.gameObject).sprite = mmc.American_table_Rule;
 
         // The tables' page view; letting go of a swipe snaps it to the nearest page (HandleSwipe).
         mmc.SettingTable_Scrollbar = Add<ScrollRect>("TableScroll", settings);

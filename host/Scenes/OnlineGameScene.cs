@@ -11,7 +11,7 @@ using static SceneKit;
 /// DOUBLE collider tables (NumbersColliderScript, one place per server bet name, '/' written '_'); five Player
 /// seats ("Players"); "Main Camera" with CameraContoller, its four CPC_CameraPath paths and five wheel angles;
 /// Timer; WheelController ("Wheel"); the chip and history prefabs ("Prefabs").
-/// Layout (camera mapping of CONTRACT.md): the camera looks along +z from z = -10; the table lies in z = 0 with
+/// Layout: the camera looks along +z from z = -10; the table lies in z = 0 with
 /// the numbers on a 1.2 x 1.0 grid, splits/corners/streets/lines on the cells' edges, so every place has its own
 /// box and a tap at its screen point hits it. The wheel stands apart at y = 40.
 /// </summary>
@@ -131,8 +131,8 @@ public static class OnlineGameScene
             "00", "27", "10", "25", "29", "12", "8", "19", "31", "18", "6", "21", "33", "16", "4", "23", "35", "14", "2" };
         for (int i = 0; i < order.Length; i++)
         {
-            float a = i * Mathf.PI * 2 / order.Length;
-            Obj(order[i], pockets).transform.localPosition = new Vector3(Mathf.Cos(a) * 3, Mathf.Sin(a) * 3, 0);
+            float angle = i * Mathf.PI * 2 / order.Length;
+            Obj(order[i], pockets).transform.localPosition = new Vector3(Mathf.Cos(angle) * 3, Mathf.Sin(angle) * 3, 0);
         }
         var ball = Obj("Ball", wc.gameObject);
         ball.transform.localPosition = new Vector3(0, 4, 0);
