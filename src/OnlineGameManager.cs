@@ -437,8 +437,8 @@ public class OnlineGameManager : MonoBehaviour
 
     public void OnMatchStatusFound(string serverResponse)
     {
-        JsonData body = JsonMapper.ToObject(serverResponse);
-        int userid = int.Parse(body[0]["body"]["userId"].ToString());
+        JsonData serverObj = JsonMapper.ToObject(serverResponse);
+        int userid = int.Parse(serverObj[0]["body"]["userId"].ToString());
         if (userid != GameManeger.SharedInstance.USER_ID)
         {
             LogHandller.LogError("User id not Matched hence returning from OnStatusFound ...... ");
@@ -447,13 +447,13 @@ public class OnlineGameManager : MonoBehaviour
             // stateId 1 means betting is still open, 2 or more means the spin has started, and
             // anything else leaves the table locked with the timer at zero.
             SocketController.instance.ToggleWaitingForServerResponseBool(false);
-            int stateId = int.Parse(body[0]["body"]["stateStatus"].ToString());
+            int stateId = int.Parse(serverObj[0]["body"]["stateStatus"].ToString());
             float difference = Time.realtimeSinceStartup - timeBeforePause;
             float serverTime = 0;
             if (stateId == 1)
             {
                 ToggleRematchTimer( "On Status Found 1  ", false);
-                int time = int.Parse(body[0]["body"]["remainingTime"].ToString()) ;
+                int time = int.Parse(serverObj[0]["body"]["remainingTime"].ToString()) ;
                 LogHandller.Log("remaining time found  = " + time);
 
                 // The server's remaining time is longer than the local betting window by 27
@@ -508,7 +508,7 @@ public class OnlineGameManager : MonoBehaviour
             if (stateId >= 2)
             {
                 ToggleRematchTimer("On Status Found 2  ", false);
-                serverTime = int.Parse(body[0]["body"]["remainingTime"].ToString());
+                serverTime = int.Parse(serverObj[0]["body"]["remainingTime"].ToString());
                 // 8 seconds are trimmed from the server time. For example, 20 becomes 12: the
                 // winning number is requested at once (at 12 or less) and the wheel resumes with
                 // 12 - 4 = 8 seconds.
@@ -518,11 +518,11 @@ public class OnlineGameManager : MonoBehaviour
                 InGameUiManager.instance.togglePopUP(Screens.BET_LOCK, true);
                 InGameUiManager.instance.OffBottumnPannal();
                 NumbersColliderScript.instance.toggleBetLock(true);
-                string num = body[0]["body"]["arrayOfNumber"]["number"].ToString();
-                InGameUiManager.instance.LocalHistory(num);
+                string number = serverObj[0]["body"]["arrayOfNumber"]["number"].ToString();
+                InGameUiManager.instance.LocalHistory(number);
                 if (serverTime >= 0)
                 {
-                    int t = ((int)serverTime - 4);
+                    int spinTime = ((int)serverTime - 4);
 
                     // The winning number is requested when roughly 12 seconds remain, or after 0.1
                     // s if that point has already passed.
@@ -532,11 +532,11 @@ public class OnlineGameManager : MonoBehaviour
                         SocketController.instance.RequestForWinningNumberIfDelayed(serverTime - 12);
                     // If 4 seconds or less are left, the ball is placed straight on the number
                     // instead of animating the spin.
-                    if (t > 0)
-                        WheelController.Instance.StartWheelAnimationFromMiddleForOnlineMode(t, num);
+                    if (spinTime > 0)
+                        WheelController.Instance.StartWheelAnimationFromMiddleForOnlineMode(spinTime, number);
                     else
                     {
-                        WheelController.Instance.ShowBallAtNumber(num);
+                        WheelController.Instance.ShowBallAtNumber(number);
                         InGameUiManager.instance.ShowLocalHistory();
                     }
                     SyncCameraAfterReconnecting(serverTime);
@@ -545,7 +545,7 @@ public class OnlineGameManager : MonoBehaviour
                 }
                 else
                 {
-                    WheelController.Instance.ShowBallAtNumber(num);
+                    WheelController.Instance.ShowBallAtNumber(number);
                     InGameUiManager.instance.ShowLocalHistory();
                     ToggleReconnectScreen(false);
                     // State 3 with time already used up means the round is finished. With bots

@@ -37,30 +37,30 @@ public class OnlinePlayersManager : MonoBehaviour {
         ResetData();
         // Both seat-id lists and the match id are read from the first element's "body" object, so
         // the response must be a JSON array whose first entry carries that body.
-        JsonData j=JsonMapper.ToObject(serverResponse);
+        JsonData serverObj=JsonMapper.ToObject(serverResponse);
         string matchArrayName = "matchIdArray";
         // Friends games send the seats under "matchArray", while every other state uses
         // "matchIdArray". The match id and room number below are read from the same branch.
         if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS) matchArrayName = "matchArray";
-        List<string> temp = new List<string>();
+        List<string> playerIds = new List<string>();
         // Up to five seats are read, as keys "userId1" through "userId5". A missing key, an empty
         // value or "0" leaves that seat out, so the list holds between 0 and 5 ids.
         for (int i = 0; i < 5; i++)
         {
             string userIdToDownlload = "userId" + (i + 1);
-            if(j[0]["body"][matchArrayName][userIdToDownlload] != null)
+            if(serverObj[0]["body"][matchArrayName][userIdToDownlload] != null)
             {
-                string aid = j[0]["body"][matchArrayName][userIdToDownlload].ToString();
-                LogHandller.Log("seeking id = " + aid);
+                string playerId = serverObj[0]["body"][matchArrayName][userIdToDownlload].ToString();
+                LogHandller.Log("seeking id = " + playerId);
                 // int.Parse throws on a value that isn't numeric. Only ids that parse to a
                 // non-zero value are queued for download.
-                if (!string.IsNullOrEmpty(aid) && int.Parse(aid) != 0)
+                if (!string.IsNullOrEmpty(playerId) && int.Parse(playerId) != 0)
                 {
-                    temp.Add(aid);
+                    playerIds.Add(playerId);
                 }
                 else
                 {
-                    LogHandller.Log("its not valid player id = " + aid);
+                    LogHandller.Log("its not valid player id = " + playerId);
                 }
             }
             else
@@ -73,21 +73,21 @@ public class OnlinePlayersManager : MonoBehaviour {
             // The download starts before the duplicate-match check below. A repeated match id
             // still refetches the players and reloads the scene, and only the per-match resets
             // further down are skipped.
-            StartCoroutine(WaitAndDownloadOnlinePlayersData(temp.ToArray()));
+            StartCoroutine(WaitAndDownloadOnlinePlayersData(playerIds.ToArray()));
         if (GameState.Instance.CURRENT_STATE == GStates.ONLINE_MULTIPLAYER)
 		{
-            SocketController.instance.MATCH_ID = j[0]["body"]["matchIdArray"]["matchId"].ToString();
-            SocketController.instance.ROOM_NO = j[0]["body"]["matchIdArray"]["roomNo"].ToString();
+            SocketController.instance.MATCH_ID = serverObj[0]["body"]["matchIdArray"]["matchId"].ToString();
+            SocketController.instance.ROOM_NO = serverObj[0]["body"]["matchIdArray"]["roomNo"].ToString();
         }
 		else if(GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
 		{
-            SocketController.instance.MATCH_ID = j[0]["body"]["matchArray"]["matchId"].ToString();
-            SocketController.instance.ROOM_NO = j[0]["body"]["matchArray"]["roomNo"].ToString();
+            SocketController.instance.MATCH_ID = serverObj[0]["body"]["matchArray"]["matchId"].ToString();
+            SocketController.instance.ROOM_NO = serverObj[0]["body"]["matchArray"]["roomNo"].ToString();
         }
 		else
 		{
-            SocketController.instance.MATCH_ID = j[0]["body"]["matchIdArray"]["matchId"].ToString();
-            SocketController.instance.ROOM_NO = j[0]["body"]["matchIdArray"]["roomNo"].ToString();
+            SocketController.instance.MATCH_ID = serverObj[0]["body"]["matchIdArray"]["matchId"].ToString();
+            SocketController.instance.ROOM_NO = serverObj[0]["body"]["matchIdArray"]["roomNo"].ToString();
         }
 
         // A repeated match id skips the per-match resets below.
@@ -255,11 +255,11 @@ public class OnlinePlayersManager : MonoBehaviour {
         Timer.instance.toggleTimer(true, OnlineGameManager.instance.GetDelayedTime(Time.realtimeSinceStartup), true);
         NumbersColliderScript.instance.toggleBetLock(false);
         InGameUiManager.instance.ResetData();
-		int j = 1;
+		int nextSeat = 1;
 		onlinePlayers.Clear ();
 
         // Duplicate ids are dropped before seating. Without this, one user could take two seats.
-        onlinePlayersDetails = new List<PLayerDetails>(RemoveEmptyEntries(onlinePlayersDetails));
+        onlinePlayersDetails = new List<PLayerDetails>(RemoveDuplicateEntries(onlinePlayersDetails));
         for (int i = 0; i < PlayersParent.childCount; i++)
 		{
 			// Every seat under the parent is marked disconnected first. Only seats that receive
@@ -278,7 +278,7 @@ public class OnlinePlayersManager : MonoBehaviour {
 		for (int i=0;i<onlinePlayersDetails.Count && i<5; i++)
 		{
 			// The local user always takes seat 0. Everyone else fills seats 1 onward in list
-			// order, and j only advances for other players.
+			// order, and nextSeat only advances for other players.
 			if (onlinePlayersDetails [i].id == GameManeger.SharedInstance.USER_ID.ToString ())
 			{
                 /// We got self object 
@@ -286,12 +286,12 @@ public class OnlinePlayersManager : MonoBehaviour {
 				onlinePlayers [0].SetPlayerData (onlinePlayersDetails [i]);
                 onlinePlayers[0].SetRealObject();
             }
-            else if(j<onlinePlayers.Count)
+            else if(nextSeat<onlinePlayers.Count)
 			{
                 ///Others object are containeing thier names /IDs & other common infp
-                onlinePlayers[j].gameObject.SetActive (true);
-				onlinePlayers [j].SetPlayerData (onlinePlayersDetails [i]);
-				j++;
+                onlinePlayers[nextSeat].gameObject.SetActive (true);
+				onlinePlayers [nextSeat].SetPlayerData (onlinePlayersDetails [i]);
+				nextSeat++;
 
 			}
 
@@ -381,10 +381,10 @@ public class OnlinePlayersManager : MonoBehaviour {
     /// <param name="socketResponse"></param>
     public void onUserLeft(string socketResponse)
     {
-        JsonData j = JsonMapper.ToObject(socketResponse);
+        JsonData serverObj = JsonMapper.ToObject(socketResponse);
         // The id is compared as an integer with the local user id, so a non-numeric id throws
         // here.
-        int id = int.Parse(j[0]["body"]["userId"].ToString());
+        int id = int.Parse(serverObj[0]["body"]["userId"].ToString());
         // When the local user leaves, the server's answer ends the leave-response timer and goes
         // back to MainMenu. The seat list is left as it is.
         if (id == GameManeger.SharedInstance.USER_ID)
@@ -396,13 +396,13 @@ public class OnlinePlayersManager : MonoBehaviour {
         }
         else
         {
-            Player p = getPlayer("" + id);
-            if (p != null)
+            Player player = getPlayer("" + id);
+            if (player != null)
             {
-                p.TogglePlayerConnection(false);
+                player.TogglePlayerConnection(false);
                 // The leaving player is removed from onlinePlayers. Its seat object stays in the
                 // hierarchy, disconnected.
-                RemoveLeftPlayers(p.playerData.id);
+                RemoveLeftPlayers(player.playerData.id);
             }
 
             if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
@@ -420,16 +420,16 @@ public class OnlinePlayersManager : MonoBehaviour {
     }
 
 
-    void RemoveLeftPlayers(string id1)
+    void RemoveLeftPlayers(string id)
 	{
 		
 		for (int i = 0; i < onlinePlayers.Count; i++)
 		{
-				if (onlinePlayers [i].playerData.id == id1)
+				if (onlinePlayers [i].playerData.id == id)
 				{
                     onlinePlayers.RemoveAt(i);
-                    onlinePlayersDetails.RemoveAll(d => d.id == id1);
-                    LogHandller.LogError("removing player from list = " + id1);
+                    onlinePlayersDetails.RemoveAll(d => d.id == id);
+                    LogHandller.LogError("removing player from list = " + id);
                     break;
 				}
 
@@ -465,10 +465,10 @@ public class OnlinePlayersManager : MonoBehaviour {
         var UiPlayerParent = InGameUiManager.instance.GetPlayerParentTransform();
         for (int i = 0; i < PlayerParent.childCount; i++)
         {
-            var p = UiPlayerParent.GetChild(i).gameObject.GetComponent<Player>();
-            if (p != null)
+            var player = UiPlayerParent.GetChild(i).gameObject.GetComponent<Player>();
+            if (player != null)
             {
-                if(!p.IsUserLeft() &&  !p.IsBotPlayer())
+                if(!player.IsUserLeft() &&  !player.IsBotPlayer())
                 {
                     count++;
                 }
@@ -515,7 +515,7 @@ public class OnlinePlayersManager : MonoBehaviour {
     /// </summary>
     /// <param name="list"></param>
     /// <returns></returns>
-    List<PLayerDetails> RemoveEmptyEntries(List<PLayerDetails> list)
+    List<PLayerDetails> RemoveDuplicateEntries(List<PLayerDetails> list)
     {
         for (var i = 0; i < list.Count; i++)
         {
@@ -573,21 +573,21 @@ public class OnlinePlayersManager : MonoBehaviour {
         // already in the match.
         if (onlinePlayers.Count < 5)
         {
-            JsonData j = JsonMapper.ToObject(serverResponse);
+            JsonData serverObj = JsonMapper.ToObject(serverResponse);
 
-            List<string> temp = new List<string>();
+            List<string> missingIds = new List<string>();
 
-            for (int i = 0; i < j[0]["body"].Count; i++)
+            for (int i = 0; i < serverObj[0]["body"].Count; i++)
             {
-                var id = j[0]["body"][i]["userId"].ToString();
+                var id = serverObj[0]["body"][i]["userId"].ToString();
                 LogHandller.Log("checking for id " + id);
                 if (!isDataDownloded(id))
                 {
-                    temp.Add(id);
+                    missingIds.Add(id);
                 }
             }
 
-            StartCoroutine(WaitAndDownloadMissingPlayerData(temp.ToArray()));
+            StartCoroutine(WaitAndDownloadMissingPlayerData(missingIds.ToArray()));
         }
     }
 
@@ -608,14 +608,14 @@ public class OnlinePlayersManager : MonoBehaviour {
         {
             var PlayersParent = InGameUiManager.instance.GetPlayerParentTransform();
 
-            onlinePlayersDetails = new List<PLayerDetails>(RemoveEmptyEntries(onlinePlayersDetails));
+            onlinePlayersDetails = new List<PLayerDetails>(RemoveDuplicateEntries(onlinePlayersDetails));
 
             for (int i = 0; i < onlinePlayersDetails.Count; i++)
             {
                 if (onlinePlayers.Count < 5)
                 {
-                    Player p = getPlayer(onlinePlayersDetails[i].id);
-                    if (p == null)
+                    Player player = getPlayer(onlinePlayersDetails[i].id);
+                    if (player == null)
                     {
                         // The child index is the detail index i, not the next free seat, so a
                         // newcomer lands on the child that matches its position in the list.

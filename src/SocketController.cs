@@ -164,33 +164,33 @@ public class SocketController : MonoBehaviour
         }
         if (serverResponse.Count > 0)
         {
-            SocketResponse temp = serverResponse[0];
+            SocketResponse response = serverResponse[0];
             serverResponse.RemoveAt(0);
 
             #region Handle If isGameWaitingForReconnectResponse
             if (isGameWaitingForReconnectResponse)
             {
-                if (temp.socketEvent == Socket_Events.NONE ||
-                    temp.socketEvent == Socket_Events.ON_RECONNECTED ||
-                    temp.socketEvent == Socket_Events.ON_MATCH_STATUS_FOUND)
+                if (response.socketEvent == Socket_Events.NONE ||
+                    response.socketEvent == Socket_Events.ON_RECONNECTED ||
+                    response.socketEvent == Socket_Events.ON_MATCH_STATUS_FOUND)
                 {
 
                 }
                 else
                 {
-                    LogHandller.LogError("Ignoring Server Message = Event = " + temp.socketEvent + "   Message = " + temp.data);
+                    LogHandller.LogError("Ignoring Server Message = Event = " + response.socketEvent + "   Message = " + response.data);
                     return;
                 }
             }
             #endregion
-            switch (temp.socketEvent)
+            switch (response.socketEvent)
             {
                 case Socket_Events.CHIPS_ADDED:
-                    OnlineGameManager.instance.showChipsAnimations(temp.data);
+                    OnlineGameManager.instance.showChipsAnimations(response.data);
                     break;
 
                 case Socket_Events.BOT_CHIPS_ADDED:
-                    OnlineGameManager.instance.ShowBotChipsAnimation(temp.data);
+                    OnlineGameManager.instance.ShowBotChipsAnimation(response.data);
                     break;
 
                 case Socket_Events.CONNECT:
@@ -243,11 +243,11 @@ public class SocketController : MonoBehaviour
 
                 case Socket_Events.MATCH_START:
                     ToggleResponseWaitingTimer(false);
-                    OnlinePlayersManager.instance.StartMatch(temp.data);
+                    OnlinePlayersManager.instance.StartMatch(response.data);
                     break;
 
                 case Socket_Events.BET_SUBMITED:
-                    OnlineGameManager.instance.onBetSubmit(temp.data);
+                    OnlineGameManager.instance.onBetSubmit(response.data);
                     break;
 
                 case Socket_Events.WAITING_FOR_OPPONENT:
@@ -255,11 +255,11 @@ public class SocketController : MonoBehaviour
                     break;
 
                 case Socket_Events.USER_LEFT:
-                    OnlinePlayersManager.instance.onUserLeft(temp.data);
+                    OnlinePlayersManager.instance.onUserLeft(response.data);
                     break;
 
                 case Socket_Events.STATE_CHANGE:
-                    OnlineGameManager.instance.onStateChange(temp.data);
+                    OnlineGameManager.instance.onStateChange(response.data);
                     if (GameState.Instance.CURRENT_STATE == GStates.ONLINE_MULTIPLAYER)
                     {
                         if (!CallforRematch)
@@ -297,11 +297,11 @@ public class SocketController : MonoBehaviour
                     }
                     break;
                 case Socket_Events.VIEW_ROOM:
-                    OnlineGameManager.instance.getRoomIdForPlaywithFriend(temp.data);
+                    OnlineGameManager.instance.getRoomIdForPlaywithFriend(response.data);
                     break;
 
                 case Socket_Events.GET_WINNING_NUMBER:
-                    OnlineGameManager.instance.onWinningNumberFound(temp.data);
+                    OnlineGameManager.instance.onWinningNumberFound(response.data);
                     break;
 
                 case Socket_Events.ENTER_IN_TOURNAMNET:
@@ -324,7 +324,7 @@ public class SocketController : MonoBehaviour
                     if (isWaitingForReconnect)
                     {
                         isWaitingForReconnect = false;
-                        OnlineGameManager.instance.OnReconnected(temp.data);
+                        OnlineGameManager.instance.OnReconnected(response.data);
                     }
                     else
                     {
@@ -332,14 +332,14 @@ public class SocketController : MonoBehaviour
                     }
                     break;
                 case Socket_Events.END_TOURNAMNETS:
-                    OnlinePlayersManager.instance.ShowTournamnets_Summary(temp.data);
+                    OnlinePlayersManager.instance.ShowTournamnets_Summary(response.data);
                     LogHandller.LogError("END_TOURNAMNETS..... ");
                     break;
                 case Socket_Events.ON_MATCH_STATUS_FOUND:
                     if (isWaitingForStatus)
                     {
                         isWaitingForStatus = false;
-                        OnlineGameManager.instance.OnMatchStatusFound(temp.data);
+                        OnlineGameManager.instance.OnMatchStatusFound(response.data);
 
                     }
                     else
@@ -357,7 +357,7 @@ public class SocketController : MonoBehaviour
                 case Socket_Events.NEW_PLAYER_ENTER_IN_ROOM:
                     if (OnlinePlayersManager.instance != null)
                     {
-                        OnlinePlayersManager.instance.CheckForMissingPlayerProfile(temp.data);
+                        OnlinePlayersManager.instance.CheckForMissingPlayerProfile(response.data);
                     }
                     else
                     {
@@ -377,17 +377,17 @@ public class SocketController : MonoBehaviour
     {
         if (serverRequest.Count > 0)
         {
-            SocketRequest temp = serverRequest[0];
-            string tempJsonString = null;
+            SocketRequest request = serverRequest[0];
+            string plainData = null;
             string emitEvent = string.Empty;
             object data = null;
             if (serverRequest[0].plainDataToBeSend != null)
             {
-                tempJsonString = serverRequest[0].plainDataToBeSend;
+                plainData = serverRequest[0].plainDataToBeSend;
                 emitEvent = serverRequest[0].emitEvent;
                 serverRequest.RemoveAt(0);
-                manager.Socket.Emit(emitEvent, tempJsonString);
-                LogHandller.Log("sending Plain request " + temp.requestDataStructure + "  event = " + emitEvent);
+                manager.Socket.Emit(emitEvent, plainData);
+                LogHandller.Log("sending Plain request " + request.requestDataStructure + "  event = " + emitEvent);
 
             }
             else if (serverRequest[0].jsonDataToBeSend != null)
@@ -405,48 +405,48 @@ public class SocketController : MonoBehaviour
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("waitingForOpponent = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.WAITING_FOR_OPPONENT;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.WAITING_FOR_OPPONENT;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
 
     void onMatchStart(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("OnMatchStart = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.MATCH_START;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.MATCH_START;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
 
     void onStateChange(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onStateChange = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.STATE_CHANGE;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.STATE_CHANGE;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
     void onUserLeft(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onUserLeft = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.USER_LEFT;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.USER_LEFT;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
     void onRoomFound(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onRoomFound = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.VIEW_ROOM;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.VIEW_ROOM;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
 
     void OnPlayWithFriendOppoentFound(Socket socket, Packet packert, params object[] args)
@@ -456,31 +456,31 @@ public class SocketController : MonoBehaviour
         LogHandller.Log("OnPlayWithFriendOppoentFound = " + jsonData + "  Time = " + DateTime.Now);
         if (jsonData.Contains("Please enter correct roomId"))
         {
-            SocketResponse temp = new SocketResponse();
-            temp.socketEvent = Socket_Events.ROOM_CODE_NOT_FOUND;
-            temp.data = jsonData;
-            serverResponse.Add(temp);
+            SocketResponse response = new SocketResponse();
+            response.socketEvent = Socket_Events.ROOM_CODE_NOT_FOUND;
+            response.data = jsonData;
+            serverResponse.Add(response);
         }
         else if (jsonData.Contains("Room is full"))
         {
-            SocketResponse temp = new SocketResponse();
-            temp.socketEvent = Socket_Events.ROOM_FULL;
-            temp.data = jsonData;
-            serverResponse.Add(temp);
+            SocketResponse response = new SocketResponse();
+            response.socketEvent = Socket_Events.ROOM_FULL;
+            response.data = jsonData;
+            serverResponse.Add(response);
         }
         else if (jsonData.Contains("Match is Over"))
         {
-            SocketResponse temp = new SocketResponse();
-            temp.socketEvent = Socket_Events.LODING_NEW_MATCH;
-            temp.data = jsonData;
-            serverResponse.Add(temp);
+            SocketResponse response = new SocketResponse();
+            response.socketEvent = Socket_Events.LODING_NEW_MATCH;
+            response.data = jsonData;
+            serverResponse.Add(response);
         }
         else
         {
-            SocketResponse temp = new SocketResponse();
-            temp.socketEvent = Socket_Events.NEW_PLAYER_ENTER_IN_ROOM;
-            temp.data = jsonData;
-            serverResponse.Add(temp);
+            SocketResponse response = new SocketResponse();
+            response.socketEvent = Socket_Events.NEW_PLAYER_ENTER_IN_ROOM;
+            response.data = jsonData;
+            serverResponse.Add(response);
         }
     }
 
@@ -488,50 +488,50 @@ public class SocketController : MonoBehaviour
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("EnterInTournamnets = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.ENTER_IN_TOURNAMNET;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.ENTER_IN_TOURNAMNET;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
     void onBetSubmited(Socket socket, Packet packert, params object[] args)
     {
 
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onBetSubmited = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.BET_SUBMITED;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.BET_SUBMITED;
+        response.data = jsonData;
+        serverResponse.Add(response);
 
     }
     void onChipsAdded(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onChipsAdded = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.CHIPS_ADDED;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.CHIPS_ADDED;
+        response.data = jsonData;
+        serverResponse.Add(response);
 
     }
     void onBotsChipsAdded(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("onBotsChipsAdded = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.BOT_CHIPS_ADDED;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.BOT_CHIPS_ADDED;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
 
     void onWinningNumberGet(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.LogError("onWinningNumberGet = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.GET_WINNING_NUMBER;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.GET_WINNING_NUMBER;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
 
 
@@ -543,17 +543,17 @@ public class SocketController : MonoBehaviour
     void OnServerConnect(Socket socket, Packet packet, params object[] args)
     {
         LogHandller.Log("Enter in OnServerConnect");
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.CONNECT;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.CONNECT;
+        serverResponse.Add(response);
     }
 
     void OnServerDisconnect(Socket socket, Packet packet, params object[] args)
     {
         LogHandller.Log("Enter in OnServerDisconnect");
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.DISCONNECT;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.DISCONNECT;
+        serverResponse.Add(response);
     }
 
     void OnError(Socket socket, Packet packet, params object[] args)
@@ -589,10 +589,10 @@ public class SocketController : MonoBehaviour
     void OnReconnectAttempt(Socket socket, Packet packet, params object[] args)
     {
         LogHandller.Log("ReconnectAttempt");
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.RE_CONNECT_ATTEMPT;
-        temp.data = "Reconnect Attempt";
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.RE_CONNECT_ATTEMPT;
+        response.data = "Reconnect Attempt";
+        serverResponse.Add(response);
     }
 
     void OnReconnectFailed(Socket socket, Packet packet, params object[] args)
@@ -603,58 +603,56 @@ public class SocketController : MonoBehaviour
     #endregion
     public void sendJoiningRequest()
     {
-        SocketRequest temp = new SocketRequest();
-        temp.plainDataToBeSend = (GameManeger.SharedInstance.USER_ID.ToString());
-        temp.jsonDataToBeSend = null;
-        temp.emitEvent = "join-game";
-        temp.requestDataStructure = (temp.plainDataToBeSend);
-        serverRequest.Add(temp);
-        ToggleResponseWaitingTimer(true, temp);
+        SocketRequest request = new SocketRequest();
+        request.plainDataToBeSend = (GameManeger.SharedInstance.USER_ID.ToString());
+        request.jsonDataToBeSend = null;
+        request.emitEvent = "join-game";
+        request.requestDataStructure = (request.plainDataToBeSend);
+        serverRequest.Add(request);
+        ToggleResponseWaitingTimer(true, request);
     }
     public void sendRoomRequest()
     {
-        SocketRequest temp = new SocketRequest();
-        temp.plainDataToBeSend = (GameManeger.SharedInstance.USER_ID.ToString());
-        temp.jsonDataToBeSend = null;
-        temp.emitEvent = "create-room";
-        temp.requestDataStructure = (temp.plainDataToBeSend);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.plainDataToBeSend = (GameManeger.SharedInstance.USER_ID.ToString());
+        request.jsonDataToBeSend = null;
+        request.emitEvent = "create-room";
+        request.requestDataStructure = (request.plainDataToBeSend);
+        serverRequest.Add(request);
         LogHandller.Log("sendRoomRequest call ");
     }
     public void sendJoinRoomRequestForPlayWithFriend(string roomId1)
     {
-        JoinRoomForPlaywithFriend room = new JoinRoomForPlaywithFriend
+        string tempJson = JsonConvert.SerializeObject(new JoinRoomForPlaywithFriend
         {
             userId = GameManeger.SharedInstance.USER_ID.ToString(),
             roomId = roomId1
-        };
-        string tempJson = JsonConvert.SerializeObject(room);
+        });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "join-room";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
-        ToggleResponseWaitingTimer(true, temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "join-room";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
+        ToggleResponseWaitingTimer(true, request);
         LogHandller.Log("joinRoomRequest call = " + tempJson);
     }
     public void sendJoinRoomRequestForTournamnet(string Tournamnetsid)
     {
-        JoinForTournaments room = new JoinForTournaments
+        string tempJson = JsonConvert.SerializeObject(new JoinForTournaments
         {
             userId = GameManeger.SharedInstance.USER_ID.ToString(),
             tournamentId = Tournamnetsid
-        };
-        string tempJson = JsonConvert.SerializeObject(room);
+        });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "join-tournament";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
-        ToggleResponseWaitingTimer(true, temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "join-tournament";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
+        ToggleResponseWaitingTimer(true, request);
         LogHandller.Log("join-tournament call ");
     }
 
@@ -667,12 +665,12 @@ public class SocketController : MonoBehaviour
             Bets = bets
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "temp-bet";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "temp-bet";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Sending local chips  = " + tempJson);
     }
 
@@ -685,12 +683,12 @@ public class SocketController : MonoBehaviour
             Bets = bets
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "temp-pwf-bet";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "temp-pwf-bet";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Sending local chips  = " + tempJson);
     }
     public void sendChips_Tournaments(BetsData[] bets)
@@ -702,12 +700,12 @@ public class SocketController : MonoBehaviour
             Bets = bets
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "temp-tournament-bet";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "temp-tournament-bet";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Sending local chips  = " + tempJson);
     }
 
@@ -720,12 +718,12 @@ public class SocketController : MonoBehaviour
             bets = new List<SubmitBetBetsData>(bets)
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "submit-bet";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "submit-bet";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.LogError("Sending final bets = " + JsonConvert.SerializeObject(bets) + "  Time = " + DateTime.Now);
     }
 
@@ -737,12 +735,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-pwf-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-pwf-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
     public void sendRequestForWinningNumber_Pwf_rematch()
     {
@@ -752,12 +750,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-pwf-rematch-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-pwf-rematch-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
 
     public void sendRequestForWinningNumber_Online()
@@ -768,12 +766,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-online-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-online-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
     public void sendRequestForWinningNumber_Online_rematch()
     {
@@ -783,12 +781,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-online-rematch-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-online-rematch-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
 
     public void sendRequestForWinningNumber_Tournamnets()
@@ -799,12 +797,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-tournament-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-tournament-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
     public void sendRequestForWinningNumber_Tournamnets_rematch()
     {
@@ -814,12 +812,12 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "get-tournament-rematch-output";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "get-tournament-rematch-output";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
 
 
@@ -833,12 +831,12 @@ public class SocketController : MonoBehaviour
             tournamentId = (TOURNAMENT_ID),
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "rematchTournament";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "rematchTournament";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Enter in rematchTournament.");
     }
     public void sendReMatchRequest_PWF()
@@ -849,12 +847,12 @@ public class SocketController : MonoBehaviour
             roomId = ROOM_ID,
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "rematch-pwf";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "rematch-pwf";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Enter in sendReMatchRequest.");
     }
     public void sendReMatchRequest()
@@ -865,12 +863,12 @@ public class SocketController : MonoBehaviour
             roomNo = (ROOM_NO),
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
-        temp.emitEvent = "rematch";
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        SocketRequest request = new SocketRequest();
+        request.emitEvent = "rematch";
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         LogHandller.Log("Enter in sendReMatchRequest.");
     }
     #endregion
@@ -914,25 +912,25 @@ public class SocketController : MonoBehaviour
             auth = GameManeger.SharedInstance.Token
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
+        SocketRequest request = new SocketRequest();
         if (GameState.Instance.CURRENT_STATE == GStates.ONLINE_MULTIPLAYER)
         {
-            temp.emitEvent = "get-online-match-status";
+            request.emitEvent = "get-online-match-status";
 
         }
         else if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
         {
-            temp.emitEvent = "get-pwf-match-status";
+            request.emitEvent = "get-pwf-match-status";
 
         }
         else
         {
-            temp.emitEvent = "get-tournament-match-status";
+            request.emitEvent = "get-tournament-match-status";
         }
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
         isWaitingForStatus = true;
         LogHandller.Log("2 Enter in RequestForMatchStatus ");
     }
@@ -955,8 +953,8 @@ public class SocketController : MonoBehaviour
 
     public void SendReconnectRequest()
     {
-        SocketRequest temp = new SocketRequest();
-        temp.expectedResponseEvent = Socket_Events.ON_RECONNECTED;
+        SocketRequest request = new SocketRequest();
+        request.expectedResponseEvent = Socket_Events.ON_RECONNECTED;
 
         if (GameState.Instance.CURRENT_STATE == GStates.ONLINE_MULTIPLAYER)
         {
@@ -965,11 +963,11 @@ public class SocketController : MonoBehaviour
                 userId = ("" + GameManeger.SharedInstance.USER_ID),
                 roomNo = (ROOM_NO),
             });
-            temp.plainDataToBeSend = null;
+            request.plainDataToBeSend = null;
             object data = Json.Decode(tempJson);
-            temp.jsonDataToBeSend = (data);
-            temp.emitEvent = "reconnect-online";
-            temp.requestDataStructure = (tempJson);
+            request.jsonDataToBeSend = (data);
+            request.emitEvent = "reconnect-online";
+            request.requestDataStructure = (tempJson);
         }
         else if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
         {
@@ -978,29 +976,29 @@ public class SocketController : MonoBehaviour
                 userId = "" + GameManeger.SharedInstance.USER_ID,
                 roomId = ROOM_ID
             });
-            temp.plainDataToBeSend = null;
+            request.plainDataToBeSend = null;
             object data = Json.Decode(tempJson);
-            temp.jsonDataToBeSend = (data);
-            temp.emitEvent = "reconnect-pwf";
-            temp.requestDataStructure = (tempJson);
+            request.jsonDataToBeSend = (data);
+            request.emitEvent = "reconnect-pwf";
+            request.requestDataStructure = (tempJson);
         }
         else if (GameState.Instance.CURRENT_STATE == GStates.TOURNAMENT)
         {
-            temp.requestDataStructure = "tournamet data";
+            request.requestDataStructure = "tournamet data";
             string tempJson = JsonConvert.SerializeObject(new ReconnectData_Touranmnets
             {
                 userId = "" + GameManeger.SharedInstance.USER_ID,
                 roomNo = (ROOM_NO),
                 tournamentId = (TOURNAMENT_ID),
             });
-            temp.plainDataToBeSend = null; object data = Json.Decode(tempJson);
-            temp.jsonDataToBeSend = (data);
-            temp.emitEvent = "reconnect-tournament";
-            temp.requestDataStructure = (tempJson);
+            request.plainDataToBeSend = null; object data = Json.Decode(tempJson);
+            request.jsonDataToBeSend = (data);
+            request.emitEvent = "reconnect-tournament";
+            request.requestDataStructure = (tempJson);
         }
         isWaitingForReconnect = true;
-        temp.plainDataToBeSend = null;
-        serverRequest.Add(temp);
+        request.plainDataToBeSend = null;
+        serverRequest.Add(request);
     }
 
 
@@ -1010,28 +1008,28 @@ public class SocketController : MonoBehaviour
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("OnStatusFound = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.ON_MATCH_STATUS_FOUND;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.ON_MATCH_STATUS_FOUND;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
     void OnReconnected(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("OnReconnected = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.ON_RECONNECTED;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.ON_RECONNECTED;
+        response.data = jsonData;
+        serverResponse.Add(response);
     }
     void OnEndTournamnets(Socket socket, Packet packert, params object[] args)
     {
         string jsonData = JsonConvert.SerializeObject(args);
         LogHandller.Log("OnEndTournamnets = " + jsonData + "  Time = " + DateTime.Now);
-        SocketResponse temp = new SocketResponse();
-        temp.socketEvent = Socket_Events.END_TOURNAMNETS;
-        temp.data = jsonData;
-        serverResponse.Add(temp);
+        SocketResponse response = new SocketResponse();
+        response.socketEvent = Socket_Events.END_TOURNAMNETS;
+        response.data = jsonData;
+        serverResponse.Add(response);
 
     }
 
@@ -1170,23 +1168,23 @@ public class SocketController : MonoBehaviour
             userId = GameManeger.SharedInstance.USER_ID.ToString()
         });
         object data = Json.Decode(tempJson);
-        SocketRequest temp = new SocketRequest();
+        SocketRequest request = new SocketRequest();
         if (GameState.Instance.CURRENT_STATE == GStates.ONLINE_MULTIPLAYER)
         {
-            temp.emitEvent = "disconnect-online";
+            request.emitEvent = "disconnect-online";
         }
         else if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
         {
-            temp.emitEvent = "disconnect-pwf";
+            request.emitEvent = "disconnect-pwf";
         }
         else if (GameState.Instance.CURRENT_STATE == GStates.TOURNAMENT)
         {
-            temp.emitEvent = "disconnect-tournament";
+            request.emitEvent = "disconnect-tournament";
         }
-        temp.plainDataToBeSend = null;
-        temp.jsonDataToBeSend = (data);
-        temp.requestDataStructure = (tempJson);
-        serverRequest.Add(temp);
+        request.plainDataToBeSend = null;
+        request.jsonDataToBeSend = (data);
+        request.requestDataStructure = (tempJson);
+        serverRequest.Add(request);
     }
     public void ReconnectToSocket()
     {
