@@ -72,7 +72,7 @@ public class InGameUiManager : MonoBehaviour
     public Text Opponanat_PlayerId;
     public Image ShareScrenshot;
 
-    string tempNum; //string for storing history numbers
+    string winNumberHistory; //string for storing history numbers
     public GameObject historyPanelParantPrefab_2D;
     public GameObject historyPanelPrefab_2D;
     float previousHistorySaveTime = 0;
@@ -159,11 +159,11 @@ public class InGameUiManager : MonoBehaviour
     public void BackButtonCodeHandel()
     {
         // While this popup is open, the back key does nothing.
-        if (PopUps[11].activeInHierarchy)  //Extra Pannals 
+        if (PopUps[(int)Screens.TOURNAMENT_SUMMARY].activeInHierarchy)  //Extra Pannals 
         {
             return;
         }
-        else if (PopUps[12].activeInHierarchy)
+        else if (PopUps[(int)Screens.STORE].activeInHierarchy)
         {
             togglePopUP(Screens.STORE, false);
             if (tempMusic == 1)
@@ -172,14 +172,14 @@ public class InGameUiManager : MonoBehaviour
                 tempMusic = 0;
             }
         }
-        else if (PopUps[15].activeInHierarchy)  //Extra Pannals
+        else if (PopUps[(int)Screens.SPINWHEEL].activeInHierarchy)  //Extra Pannals
         {
             if (!SpinWheel.Instance.spinning)
             {
                 togglePopUP(Screens.SPINWHEEL, false);
             }
         }
-        else if (PopUps[3].activeInHierarchy)
+        else if (PopUps[(int)Screens.MESSAGE].activeInHierarchy)
         {
             togglePopUP(Screens.MESSAGE, false);
             if (tempMusic == 1)
@@ -188,12 +188,12 @@ public class InGameUiManager : MonoBehaviour
                 tempMusic = 0;
             }
         }
-        else if (PopUps[6].activeInHierarchy)
+        else if (PopUps[(int)Screens.MESSAGE_ENDTOURNAMENT].activeInHierarchy)
         {
             // The tournament-end message cannot be dismissed with the back key.
             return;
         }
-        else if (PopUps[9].activeInHierarchy)
+        else if (PopUps[(int)Screens.PROFILE].activeInHierarchy)
         {
             togglePopUP(Screens.PROFILE, false);
             if (tempMusic == 1)
@@ -202,7 +202,7 @@ public class InGameUiManager : MonoBehaviour
                 tempMusic = 0;
             }
         }
-        else if (PopUps[10].activeInHierarchy)
+        else if (PopUps[(int)Screens.SHAREWITHSCRENSHOT].activeInHierarchy)
         {
             togglePopUP(Screens.SHAREWITHSCRENSHOT, false);
             if (tempMusic == 1)
@@ -211,11 +211,11 @@ public class InGameUiManager : MonoBehaviour
                 tempMusic = 0;
             }
         }
-        else if (PopUps[8].activeInHierarchy)
+        else if (PopUps[(int)Screens.SETTING].activeInHierarchy)
         {
             togglePopUP(Screens.SETTING, false);
         }
-        else if (PopUps[7].activeInHierarchy)
+        else if (PopUps[(int)Screens.LEAVE_TABLE].activeInHierarchy)
         {
             togglePopUP(Screens.LEAVE_TABLE, false);
             if (tempMusic == 1)
@@ -224,9 +224,9 @@ public class InGameUiManager : MonoBehaviour
                 tempMusic = 0;
             }
         }
-        else if (PopUps[0].activeInHierarchy)
+        else if (PopUps[(int)Screens.BET_LOCK].activeInHierarchy)
         {
-            if (!PopUps[7].activeInHierarchy)
+            if (!PopUps[(int)Screens.LEAVE_TABLE].activeInHierarchy)
             {
                 if (tempMusic == 1)
                 {
@@ -275,27 +275,27 @@ public class InGameUiManager : MonoBehaviour
 
         
 
-        winPopAmount1 = PopUps[4].transform.Find("Image (4)/txtamount").gameObject.GetComponent<Text>();
-        losePopUpAmount = PopUps[5].transform.Find("Bar/Amount").gameObject.GetComponent<Text>();
+        winPopAmount1 = PopUps[(int)Screens.WIN].transform.Find("Image (4)/txtamount").gameObject.GetComponent<Text>();
+        losePopUpAmount = PopUps[(int)Screens.LOSE].transform.Find("Bar/Amount").gameObject.GetComponent<Text>();
 
-        loadingScreenText = PopUps[1].transform.Find("Text").gameObject.GetComponent<Text>();
+        loadingScreenText = PopUps[(int)Screens.LOADING].transform.Find("Text").gameObject.GetComponent<Text>();
 
-        messageText = PopUps[3].transform.Find("Desc").gameObject.GetComponent<Text>();
+        messageText = PopUps[(int)Screens.MESSAGE].transform.Find("Desc").gameObject.GetComponent<Text>();
 
-        messageText_Tournaments = PopUps[6].transform.Find("msg").gameObject.GetComponent<Text>();
+        messageText_Tournaments = PopUps[(int)Screens.MESSAGE_ENDTOURNAMENT].transform.Find("msg").gameObject.GetComponent<Text>();
 
         // The selected chip is shown at 1.2 times the first chip's starting scale.
         chipsIniitalScale = chipsParent.GetChild(0).gameObject.transform.localScale;
-        chipsSelectedScale = chipsSelectedScale = chipsIniitalScale * 1.2f;
+        chipsSelectedScale = chipsIniitalScale * 1.2f;
 
-        PopUps[3].transform.Find("Ok").gameObject.GetComponent<Button>().onClick.AddListener(() => { togglePopUP(Screens.MESSAGE, false); });
+        PopUps[(int)Screens.MESSAGE].transform.Find("Ok").gameObject.GetComponent<Button>().onClick.AddListener(() => { togglePopUP(Screens.MESSAGE, false); });
 
-        Opponanat_ProfilePic = PopUps[9].transform.Find("Center/InnerCenter/UserBorder/User/userImg").gameObject.transform.GetComponent<Image>();
-        Opponanat_PlayerId = PopUps[9].transform.Find("Center/InnerCenter/UserIdInpute").gameObject.transform.GetComponent<Text>();
-        Opponanat_PlayerAvailebleChips = PopUps[9].transform.Find("Center/InnerCenter/CoinInpute").gameObject.transform.GetComponent<Text>();
-        Opponanat_PlayerName = PopUps[9].transform.Find("Center/InnerCenter/UserName").gameObject.transform.GetComponent<Text>();
+        Opponanat_ProfilePic = PopUps[(int)Screens.PROFILE].transform.Find("Center/InnerCenter/UserBorder/User/userImg").gameObject.transform.GetComponent<Image>();
+        Opponanat_PlayerId = PopUps[(int)Screens.PROFILE].transform.Find("Center/InnerCenter/UserIdInpute").gameObject.transform.GetComponent<Text>();
+        Opponanat_PlayerAvailebleChips = PopUps[(int)Screens.PROFILE].transform.Find("Center/InnerCenter/CoinInpute").gameObject.transform.GetComponent<Text>();
+        Opponanat_PlayerName = PopUps[(int)Screens.PROFILE].transform.Find("Center/InnerCenter/UserName").gameObject.transform.GetComponent<Text>();
 
-        ShareScrenshot = PopUps[10].transform.Find("Center/InnerCenter/ScreenShot").gameObject.transform.GetComponent<Image>();
+        ShareScrenshot = PopUps[(int)Screens.SHAREWITHSCRENSHOT].transform.Find("Center/InnerCenter/ScreenShot").gameObject.transform.GetComponent<Image>();
     }
 
     public Transform GetPlayerParentTransform()
@@ -310,7 +310,7 @@ public class InGameUiManager : MonoBehaviour
     private void showSelectedTable()
     {
         DeactiveAllTable();
-        int index = (int)GameManeger.SharedInstance.currentTableIndex;
+        int index = GameManeger.SharedInstance.currentTableIndex;
         tableParent.transform.GetChild(index).gameObject.SetActive(true);
 
         if (GameManeger.SharedInstance.SelectNumber_SigleZeroDubbleZerotable == 0)
@@ -386,7 +386,7 @@ public class InGameUiManager : MonoBehaviour
     //loading screen
     public void showLoadingScreen(string message = "Loading...")
     {
-        PopUps[1].SetActive(true);
+        PopUps[(int)Screens.LOADING].SetActive(true);
     }
 
     //common msg box
@@ -557,9 +557,8 @@ public class InGameUiManager : MonoBehaviour
                 }
 
                 togglePopUP(Screens.PROFILE, true);
-                Sprite ProflePic = GameManeger.SharedInstance.ProflePic_InProfile;
 
-                ShowOpponanatDetails(GameManeger.SharedInstance.UserName, GameManeger.SharedInstance.USER_ID.ToString(), NumbersColliderScript.instance.availableChips.ToString(), ProflePic);
+                ShowOpponanatDetails(GameManeger.SharedInstance.UserName, GameManeger.SharedInstance.USER_ID.ToString(), NumbersColliderScript.instance.availableChips.ToString(), GameManeger.SharedInstance.ProflePic_InProfile);
                 break;
             case BUTTON_EVENT.ON_STORE:
                 SoundController.Instance.PlayClickSound();
@@ -762,8 +761,8 @@ public class InGameUiManager : MonoBehaviour
             previousHistorySaveTime = Time.realtimeSinceStartup;
             // The newest number goes first, and each entry is prefixed with '#'. Saving 5 and then
             // 17 gives "#17#5".
-            tempNum = ("#" + winNumber) + tempNum;
-            PlayerPrefs.SetString("Online_WinNumber", tempNum);
+            winNumberHistory = ("#" + winNumber) + winNumberHistory;
+            PlayerPrefs.SetString("Online_WinNumber", winNumberHistory);
         }
         else
         {
@@ -785,28 +784,28 @@ public class InGameUiManager : MonoBehaviour
             }
         }
 
-        tempNum = PlayerPrefs.GetString("Online_WinNumber");
-        Debug.Log("temp Num = " + tempNum);
+        winNumberHistory = PlayerPrefs.GetString("Online_WinNumber");
+        Debug.Log("temp Num = " + winNumberHistory);
         // A stored string shorter than 2 characters cannot hold a '#' plus a digit, so there is
         // nothing to show.
-        if (tempNum.Length < 2)
+        if (winNumberHistory.Length < 2)
         {
             return;
         }
         // Splitting on '#' gives an empty first element because the string starts with '#'. The
         // loop stops before index 0 for this reason. It runs from the last element down, so the
         // oldest number is added to the panel first.
-        histotyNumbers = tempNum.Split('#');
-        Debug.LogError("value = " + tempNum);
+        histotyNumbers = winNumberHistory.Split('#');
+        Debug.LogError("value = " + winNumberHistory);
         Debug.LogError("histotyNumbers = " + histotyNumbers);
         for (int i = histotyNumbers.Length - 1; i > 0; i--)
         {
             Debug.LogError("under in for loop1 = " + i);
             // The parent is set after Instantiate, and the scale is then reset to 1. This keeps
             // the entry at its normal size inside the panel's layout.
-            GameObject tmpImage = Instantiate(historyPanelPrefab_2D, Vector3.one, Quaternion.identity);
-            tmpImage.transform.parent = historyPanelParantPrefab_2D.transform;
-            tmpImage.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            GameObject historyEntry = Instantiate(historyPanelPrefab_2D, Vector3.one, Quaternion.identity);
+            historyEntry.transform.parent = historyPanelParantPrefab_2D.transform;
+            historyEntry.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
 
             // Numbers in this list get red text. The next list gets the black-panel text shown in
@@ -831,8 +830,8 @@ public class InGameUiManager : MonoBehaviour
                 histotyNumbers[i] == "34" ||
                 histotyNumbers[i] == "36")
             {
-                tmpImage.transform.Find("RedText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
-                tmpImage.transform.Find("RedText").gameObject.transform.GetComponent<Text>().color = Color.red;
+                historyEntry.transform.Find("RedText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
+                historyEntry.transform.Find("RedText").gameObject.transform.GetComponent<Text>().color = Color.red;
 
             }
 
@@ -855,14 +854,14 @@ public class InGameUiManager : MonoBehaviour
                 histotyNumbers[i] == "33" ||
                 histotyNumbers[i] == "35")
             {
-                tmpImage.transform.Find("BlackText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
-                tmpImage.transform.Find("BlackText").gameObject.transform.GetComponent<Text>().color = Color.white;
+                historyEntry.transform.Find("BlackText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
+                historyEntry.transform.Find("BlackText").gameObject.transform.GetComponent<Text>().color = Color.white;
 
             }
             if (histotyNumbers[i] == "0" || histotyNumbers[i] == "00")
             {
-                tmpImage.transform.Find("GreenText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
-                tmpImage.transform.Find("GreenText").gameObject.transform.GetComponent<Text>().color = Color.green;
+                historyEntry.transform.Find("GreenText").gameObject.transform.GetComponent<Text>().text = histotyNumbers[i];
+                historyEntry.transform.Find("GreenText").gameObject.transform.GetComponent<Text>().color = Color.green;
 
             }
 

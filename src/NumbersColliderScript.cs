@@ -101,27 +101,27 @@ public class NumbersColliderScript : MonoBehaviour
         }
 
 
-        ChipsCriterias obj = WebServices.instance.GetChipsCriterias();
+        ChipsCriterias chipsCriterias = WebServices.instance.GetChipsCriterias();
         long min = 1;
         long max = 1000;
         switch (GameState.Instance.CURRENT_STATE)
         {
             case GStates.ONLINE_MULTIPLAYER:
-                min = obj.OnlineMultiplayer.MIN_BET;
-                max = obj.OnlineMultiplayer.MAX_BET;
+                min = chipsCriterias.OnlineMultiplayer.MIN_BET;
+                max = chipsCriterias.OnlineMultiplayer.MAX_BET;
                 break;
             case GStates.PLAY_WITH_FRIENDS:
-                min = obj.PlayWithFriends.MIN_BET;
-                max = obj.PlayWithFriends.MAX_BET;
+                min = chipsCriterias.PlayWithFriends.MIN_BET;
+                max = chipsCriterias.PlayWithFriends.MAX_BET;
                 break;
             case GStates.TOURNAMENT:
-                min = obj.Tournament.MIN_BET;
-                max = obj.Tournament.MAX_BET;
+                min = chipsCriterias.Tournament.MIN_BET;
+                max = chipsCriterias.Tournament.MAX_BET;
                 break;
             case GStates.SINGLE_PLAYER:
             case GStates.LIVE:
-                min = obj.SinglePlayer.MIN_BET;
-                max = obj.SinglePlayer.MAX_BET;
+                min = chipsCriterias.SinglePlayer.MIN_BET;
+                max = chipsCriterias.SinglePlayer.MAX_BET;
                 break;
             default:
                 Debug.LogError("Game Mode not found on Scroller.init.... ");
@@ -175,7 +175,7 @@ public class NumbersColliderScript : MonoBehaviour
             && !InGameUiManager.instance.PopUps[(int)ALL_PAGE_POPUPS.OPPONENT_DETAILS].activeInHierarchy
             && !InGameUiManager.instance.PopUps[(int)ALL_PAGE_POPUPS.NATIONAL_LAWS].activeInHierarchy
             && !InGameUiManager.instance.PopUps[(int)ALL_PAGE_POPUPS.GAME_EXIT_CONFIRMATION].activeInHierarchy
-            && !InGameUiManager.instance.PopUps[8].activeInHierarchy
+            && !InGameUiManager.instance.PopUps[(int)Screens.SETTING].activeInHierarchy
             && !InGameUiManager.instance.PopUps[(int)ALL_PAGE_POPUPS.TERMS_CONDITIONS].activeInHierarchy
             && !InGameUiManager.instance.PopUps[(int)ALL_PAGE_POPUPS.Contact_Support].activeInHierarchy)
         {
@@ -756,10 +756,10 @@ public class NumbersColliderScript : MonoBehaviour
         }
         else if (gm.transform.childCount > 0)
         {
-            ChipsNumber obj = GetNumberDetails(gm);
-            if (obj != null)
+            ChipsNumber chipsNumber = GetNumberDetails(gm);
+            if (chipsNumber != null)
             {
-                if ((obj.myAmount + chipsValues[currentChipsIndex]) > maxBetAmount)
+                if ((chipsNumber.myAmount + chipsValues[currentChipsIndex]) > maxBetAmount)
                 {
                     return false;
                 }
@@ -925,16 +925,16 @@ public class NumbersColliderScript : MonoBehaviour
                         GameObject chip = Instantiate(chipsPrefab[0], transform.GetChild(previousChips[i].numberIndex).position, Quaternion.identity);
                         chip.transform.parent = transform.GetChild(previousChips[i].numberIndex);
                         chip.GetComponent<MeshRenderer>().material.mainTexture = getChipTexture(previousChips[i].chipsValue);
-                        ChipsNumber obj = new ChipsNumber();
-                        obj.chip = chip;
-                        obj.myAmount = previousChips[i].chipsValue;
-                        obj.number = transform.GetChild(previousChips[i].numberIndex).gameObject;
-                        obj.onlinePlayersAmount = 0;
-                        obj.textMesh = chip.transform.GetChild(0).gameObject.GetComponent<TextMesh>();
-                        obj.totalAmount = obj.myAmount;
-                        obj.textMesh.text = "" + obj.myAmount;
-                        obj.chipsRemoveOption = obj.chip.transform.GetChild(1).gameObject;
-                        allChips.Add(obj);
+                        ChipsNumber chipsNumber = new ChipsNumber();
+                        chipsNumber.chip = chip;
+                        chipsNumber.myAmount = previousChips[i].chipsValue;
+                        chipsNumber.number = transform.GetChild(previousChips[i].numberIndex).gameObject;
+                        chipsNumber.onlinePlayersAmount = 0;
+                        chipsNumber.textMesh = chip.transform.GetChild(0).gameObject.GetComponent<TextMesh>();
+                        chipsNumber.totalAmount = chipsNumber.myAmount;
+                        chipsNumber.textMesh.text = "" + chipsNumber.myAmount;
+                        chipsNumber.chipsRemoveOption = chipsNumber.chip.transform.GetChild(1).gameObject;
+                        allChips.Add(chipsNumber);
                     }
                 }
             }
@@ -964,8 +964,8 @@ public class NumbersColliderScript : MonoBehaviour
         // betAmount 100 and availableChips 60 the message asks for 40 more chips.
         if (betAmount > availableChips)
         {
-            long walletChips = betAmount - availableChips;
-            InGameUiManager.instance.showMessage("You need more " + walletChips + " chips for double bet.", true);
+            long missingChips = betAmount - availableChips;
+            InGameUiManager.instance.showMessage("You need more " + missingChips + " chips for double bet.", true);
             return;
         }
         for (int i = 0; i < allChips.Count; i++)
