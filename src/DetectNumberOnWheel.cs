@@ -15,9 +15,9 @@ public class DetectNumberOnWheel : MonoBehaviour {
         
     }
 	
-	void OnTriggerEnter (Collider obj) {
+	void OnTriggerEnter (Collider other) {
 		// Compares the exact GameObject name, so renaming that object stops matching.
-		if(obj.gameObject.name == "Black_17")
+		if(other.gameObject.name == "Black_17")
         {
             
         }

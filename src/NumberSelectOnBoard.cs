@@ -103,7 +103,6 @@ public class NumberSelectOnBoard : MonoBehaviour
             if (touch.phase == TouchPhase.Began)
             {
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
-                RaycastHit hit = new RaycastHit();
                 if (!UiManager.SharedInstance.Tutorial_Panal.activeInHierarchy)
                 {
                     // Holding a finger down repeats GetChipPlace every 0.15 s, so a long press
@@ -127,8 +126,7 @@ public class NumberSelectOnBoard : MonoBehaviour
 		// its own MeshRenderer, or GetComponent returns null here.
 		for (int i = 0; i < UiManager.SharedInstance.selectionCollider_3.childCount; i++)
 		{
-			MeshRenderer _meshrander = UiManager.SharedInstance.selectionCollider_3.GetChild(i).GetComponent<MeshRenderer>();
-			_meshrander.enabled = false;
+			UiManager.SharedInstance.selectionCollider_3.GetChild(i).GetComponent<MeshRenderer>().enabled = false;
 
 		}
 
@@ -222,12 +220,7 @@ public class NumberSelectOnBoard : MonoBehaviour
 
                 return;
             }
-            int getChipNumberForcoinValue;
-            string TouchedObject = hit.collider.gameObject.name;
-            string TouchedObjectTag = hit.collider.gameObject.tag.ToString();
-            // TryParse leaves the value at 0 when the collider name is not numeric, so this never
-            // throws.
-            int.TryParse(hit.collider.gameObject.name, out getChipNumberForcoinValue);
+            string TouchedObjectTag = hit.collider.gameObject.tag;
 
             if (UiManager.SharedInstance.isTopPos)// for top position
             {
@@ -253,8 +246,7 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         // The hit collider must carry a MeshRenderer. It stays lit until the touch
                         // ends in Update.
-                        MeshRenderer mesh = hit.collider.gameObject.GetComponent<MeshRenderer>();
-                        mesh.enabled = true;
+                        hit.collider.gameObject.GetComponent<MeshRenderer>().enabled = true;
                         GetAndSelectChip(hit.collider.gameObject);
                     }
                 }
@@ -594,10 +586,7 @@ public class NumberSelectOnBoard : MonoBehaviour
                 // The hit collider is expected to have a parent transform, because .parent.name on
                 // a root collider would throw.
                 SelectedNumberObject = hit.collider.transform.parent.name;
-                int getChipNumberForcoinValue;
-                string TouchedObject = hit.collider.gameObject.name;
-                string TouchedObjectTag = hit.collider.gameObject.tag.ToString();
-                int.TryParse(hit.collider.gameObject.name, out getChipNumberForcoinValue);
+                string TouchedObjectTag = hit.collider.gameObject.tag;
 
                 if (UiManager.SharedInstance.isTopPos)// for top position
                 {
@@ -616,8 +605,7 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (UiManager.SharedInstance.counter > limitForChipPlace_End && UiManager.SharedInstance.counter < limitForChipPlace)
                         {
-                            MeshRenderer mesh = hit.collider.gameObject.GetComponent<MeshRenderer>();
-                            mesh.enabled = true;
+                            hit.collider.gameObject.GetComponent<MeshRenderer>().enabled = true;
                             GetAndSelectChip(hit.collider.gameObject);
                         }
                      }
@@ -907,8 +895,7 @@ public class NumberSelectOnBoard : MonoBehaviour
         // so allChipsCount must have at least as many entries.
         for (int i = 0; i < UiManager.SharedInstance.allPlaces_colliders.Length; i++)
         {
-            MeshRenderer _meshrander = UiManager.SharedInstance.allChipsCount[i].GetComponent<MeshRenderer>();
-            _meshrander.enabled = false;
+            UiManager.SharedInstance.allChipsCount[i].GetComponent<MeshRenderer>().enabled = false;
 
         }
     }
@@ -990,7 +977,7 @@ public class NumberSelectOnBoard : MonoBehaviour
                         // rotation.
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_1, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_1, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             // Parenting the chip under the place is what the childCount checks,
                             // the stack label lookup and the removal loop all depend on.
                             insta_ball.transform.parent = hitPosition.transform;
@@ -1000,7 +987,7 @@ public class NumberSelectOnBoard : MonoBehaviour
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_1, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_1, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "1";
                         }
@@ -1033,13 +1020,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_5, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_5, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "5";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_5, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_5, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "5";
                         }
@@ -1071,13 +1058,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_10, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_10, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "10";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_10, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_10, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "10";
                         }
@@ -1109,13 +1096,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_25, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_25, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "25";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_25, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_25, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "25";
                         }
@@ -1147,13 +1134,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_50, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_50, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "50";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_50, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_50, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "50";
                         }
@@ -1184,13 +1171,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_100, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_100, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "100";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_100, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_100, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "100";
                         }
@@ -1221,13 +1208,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_250, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_250, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "250";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_250, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_250, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "250";
                         }
@@ -1259,13 +1246,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_500, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_500, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "500";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_500, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_500, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "500";
                         }
@@ -1300,13 +1287,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_1000, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_1000, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "1000";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_1000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_1000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "1000";
                         }
@@ -1339,13 +1326,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_2000, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_2000, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "2000";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_2000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_2000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "2000";
                         }
@@ -1377,13 +1364,13 @@ public class NumberSelectOnBoard : MonoBehaviour
                     {
                         if (hitPosition.gameObject.transform.position.z == 1.0915f)
                         {
-                            insta_ball = Instantiate(Chip_5000, gotHitPosition, Quaternion.Euler(0, 0, 0)) as GameObject;
+                            insta_ball = Instantiate(Chip_5000, gotHitPosition, Quaternion.Euler(0, 0, 0));
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "5000";
                         }
                         else
                         {
-                            insta_ball = Instantiate(Chip_5000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation) as GameObject;
+                            insta_ball = Instantiate(Chip_5000, gotHitPosition, hitPosition.GetComponent<Collider>().gameObject.transform.rotation);
                             insta_ball.transform.parent = hitPosition.transform;
                             insta_ball.gameObject.name = "5000";
                         }
@@ -1471,11 +1458,11 @@ public class NumberSelectOnBoard : MonoBehaviour
     /// Removes every undo entry for the given place from both parallel lists. Stepping i back after
     /// RemoveAt keeps the entry that shifted into slot i from being skipped.
     /// </summary>
-    void RemoveChipsFromUndoList(GameObject gm)
+    void RemoveChipsFromUndoList(GameObject place)
     {
         for (int i = 0; i < UiManager.SharedInstance.undoChipsNumber_list.Count; i++)
         {
-            if (UiManager.SharedInstance.undoChipsNumber_list[i] == gm)
+            if (UiManager.SharedInstance.undoChipsNumber_list[i] == place)
             {
                 UiManager.SharedInstance.undoChipsNumber_list.RemoveAt(i);
                 UiManager.SharedInstance.undoChipsBetValue_list.RemoveAt(i);

@@ -127,20 +127,20 @@ public class Player : MonoBehaviour
         {
             if (isMe || NumbersColliderScript.isShowOtherPlayersChips)
             {
-                GameObject gm1 = Instantiate(NumbersColliderScript.instance.chipsPrefab[chipsIndex],
+                GameObject newChip = Instantiate(NumbersColliderScript.instance.chipsPrefab[chipsIndex],
                      gm.transform.position,
-                    Quaternion.identity) as GameObject;
-                gm1.transform.parent = gm.transform;
+                    Quaternion.identity);
+                newChip.transform.parent = gm.transform;
             }
             else
             {
-                GameObject gm1 = Instantiate(NumbersColliderScript.instance.chipsPrefab[chipsIndex],
+                GameObject newChip = Instantiate(NumbersColliderScript.instance.chipsPrefab[chipsIndex],
                   gm.transform.position,
-                 Quaternion.identity) as GameObject;
-                gm1.transform.parent = gm.transform;
+                 Quaternion.identity);
+                newChip.transform.parent = gm.transform;
                 // A chip is still created for another player while their chips are hidden, so the
                 // table number has a child object for addCoin to read. It is just kept inactive.
-                gm1.SetActive(false);
+                newChip.SetActive(false);
             }
         }
 

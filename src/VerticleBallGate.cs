@@ -8,12 +8,12 @@ using DG.Tweening;
 /// </summary>
 public class VerticleBallGate : MonoBehaviour {
 
-    int serverNameInt;
+    int serverNumberInt;
     void Start()
     {
         // Resetting the shared counter at start allows exactly one gate to open per spin.
         UiManager.SharedInstance.countOfColide = 0;
-        serverNameInt = 0;
+        serverNumberInt = 0;
         Sequence tableWinnerTween = DOTween.Sequence();
     }
 
@@ -26,7 +26,7 @@ public class VerticleBallGate : MonoBehaviour {
         {
             // For "0" to "36" this gives the index into all_WinNumbers; for "00" or text that is
             // not a number, TryParse leaves 0.
-            int.TryParse(UiManager.SharedInstance.servernumber, out serverNameInt);
+            int.TryParse(UiManager.SharedInstance.servernumber, out serverNumberInt);
           
 
             // Every numeric case does the same thing: it checks that this gate's name equals the
@@ -38,7 +38,7 @@ public class VerticleBallGate : MonoBehaviour {
                 case "0":
                     // countOfColide == 0 means no gate has opened this spin yet. Later ball hits
                     // on this gate or on others then do nothing.
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         // Raising the counter first blocks any other gate from opening for the
                         // rest of the spin.
@@ -51,7 +51,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "1":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -59,7 +59,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "2":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -67,7 +67,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "3":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
 
@@ -76,7 +76,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "4":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -84,7 +84,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "5":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -92,7 +92,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "6":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -100,7 +100,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "7":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -108,7 +108,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "8":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -116,7 +116,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "9":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -124,7 +124,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "10":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -132,7 +132,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "11":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -140,7 +140,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "12":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -148,7 +148,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "13":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -156,7 +156,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "14":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -164,7 +164,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "15":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -172,7 +172,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "16":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -180,7 +180,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "17":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -188,7 +188,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "18":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -196,7 +196,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "19":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -204,7 +204,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "20":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -212,7 +212,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "21":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -220,7 +220,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "22":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -228,7 +228,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "23":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -236,7 +236,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "24":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -244,7 +244,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "25":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -252,7 +252,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "26":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -260,7 +260,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "27":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -268,7 +268,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "28":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -276,7 +276,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "29":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -284,7 +284,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "30":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -292,7 +292,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "31":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -300,7 +300,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "32":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -308,7 +308,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "33":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -316,7 +316,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "34":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -324,7 +324,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "35":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
@@ -332,7 +332,7 @@ public class VerticleBallGate : MonoBehaviour {
                     }
                     break;
                 case "36":
-                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNameInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
+                    if (gameObject.name == UiManager.SharedInstance.all_WinNumbers[serverNumberInt].gameObject.name && UiManager.SharedInstance.countOfColide == 0)
                     {
                         UiManager.SharedInstance.countOfColide = UiManager.SharedInstance.countOfColide + 1;
                         gameObject.SetActive(false);
