@@ -18,10 +18,6 @@ public class ScreenContainer : MonoBehaviour {
 	public Image selectedIcon;
 
 	public GameObject AllScreenContainer_InProfile;
-#pragma warning disable 0169
-	private static Dictionary<string, int> mm;
-	private static Dictionary<string, int> mn;
-#pragma warning restore 0169
 
 	private void Awake()
 	{

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 public class UiManagerNew : MonoBehaviour {
 
     public GameObject[] AllPanels;
-    int gameState;
+    int panelIndex;
 
     void Start () {
         LoginPanel();
@@ -22,11 +22,11 @@ public class UiManagerNew : MonoBehaviour {
     {
        
 
-        gameState = 0;
+        panelIndex = 0;
         // Hiding all panels before showing the target keeps a previously open panel from staying
         // visible underneath.
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
 
     public void PlayBtn()
@@ -46,64 +46,64 @@ public class UiManagerNew : MonoBehaviour {
     }
     public void FriendsPanelBtn()
     {
-        gameState = 4;
+        panelIndex = 4;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     public void StorePanelBtn()
     {
-        gameState = 11;
+        panelIndex = 11;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     public void SignInPanelBtn()
     {
-        gameState = 7;
+        panelIndex = 7;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     public void SettingPanelBtn()
     {
-        gameState = 6;
+        panelIndex = 6;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     public void SignInPanelOptionBtn()
     {
-        gameState = 10;
+        panelIndex = 10;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
 
     public void DailyBonusPanelBtn()
     {
-        gameState = 5;
+        panelIndex = 5;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
 
     public void invitePanelTwoBtn()
     {
-        gameState = 2;
+        panelIndex = 2;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     /// <summary>
     /// Returns to the same panel as SignInPanelBtn (index 7).
     /// </summary>
     public void CloseOnSignInOptionBtn()
     {
-        gameState = 7;
+        panelIndex = 7;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
     /// <summary>
     /// Goes back to the login panel at index 0, the same as LoginPanel.
     /// </summary>
     public void CloseBtn()
     {
-        gameState = 0;
+        panelIndex = 0;
         CloseAllPanel();
-        AllPanels[gameState].SetActive(true);
+        AllPanels[panelIndex].SetActive(true);
     }
 }
