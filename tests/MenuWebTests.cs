@@ -177,8 +177,8 @@ public class MenuWebTests : Harness
     [Fact]
     public void PointTransfer()
     {
-        int receiver = OtherAccount();
         AtMainMenu();
+        int receiver = OtherAccount();
         long points = Points;
         Click("Canvas/MainMenuPannal/PointTransferButton");
         EngineHost.TypeText("Canvas/PointtablePopup/AccountNumber", receiver.ToString());
