@@ -115,7 +115,7 @@ public class CameraContoller : MonoBehaviour
 		pathCamera[1].GetComponent<CPC_CameraPath>().PlayPath(3);
 	} 
 
-	public void BottomtoWheel(float speed1 = -1)
+	public void BottomtoWheel(float speed = -1)
 	{
 
         if (pathCamera[0].GetComponent<CPC_CameraPath>().IsPlaying())
@@ -129,9 +129,9 @@ public class CameraContoller : MonoBehaviour
 		}
 
 		// Negative means use the default wheel path speed of 3.
-		if (speed1 < 0)
+		if (speed < 0)
         {
-            speed1 = 3;
+            speed = 3;
         }     
         
 		// Zero index and waits make the coroutine run the whole angle sequence from the start.
@@ -155,7 +155,7 @@ public class CameraContoller : MonoBehaviour
         InGameUiManager.instance.is_InSide_AniPlayid = false;
         InGameUiManager.instance.is_OutSide_AniPlayid = false;
 
-		pathCamera[0].GetComponent<CPC_CameraPath>().PlayPath(speed1);
+		pathCamera[0].GetComponent<CPC_CameraPath>().PlayPath(speed);
 	}
 
 	private void DeactiveAllCamera()
@@ -203,12 +203,12 @@ public class CameraContoller : MonoBehaviour
 
 		// Holds the last angle for 11 s minus time already elapsed, never less than 0.1 s, then
 		// reports the stop.
-		float waitingTime2 = 11f - secondWaitingTime;
-		if (waitingTime2 < 0)
+		float holdTime = 11f - secondWaitingTime;
+		if (holdTime < 0)
 		{
-			waitingTime2 = 0.1f;
+			holdTime = 0.1f;
 		}
-		yield return new WaitForSeconds(waitingTime2);
+		yield return new WaitForSeconds(holdTime);
         OnlineGameManager.instance.onStopWheelRotation(WheelController.Instance.currentNumber);
 
         InGameUiManager.instance.ShowLocalHistory();  

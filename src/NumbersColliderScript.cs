@@ -1347,8 +1347,8 @@ public class NumbersColliderScript : MonoBehaviour
     }
     #endregion
 
-    public void AssignCenterChipsIndex(int index1)
+    public void AssignCenterChipsIndex(int index)
     {
-        this.currentChipsIndex = index1;
+        this.currentChipsIndex = index;
     }
 }

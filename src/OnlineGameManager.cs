@@ -251,9 +251,9 @@ public class OnlineGameManager : MonoBehaviour
         Invoke("ReMatch",5f);
     }
 
-    public void SetMatchStartTime(float time1)
+    public void SetMatchStartTime(float startTime)
     {
-        matchStartTime = time1;
+        matchStartTime = startTime;
         if (InGameUiManager.instance)
         {
             InGameUiManager.instance.OnBottumnPannal();

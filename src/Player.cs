@@ -65,19 +65,19 @@ public class Player : MonoBehaviour
         NumbersColliderScript.instance.setCurrentChips(playerData.availableCoin);
         NumbersColliderScript.instance.assignMyPlayerObject(this);
     }
-    public void SetPlayerData(PLayerDetails playerData1)
+    public void SetPlayerData(PLayerDetails details)
     {
         // Calling this with true shows the name and picture and clears isLeft. The isLeft flag is
         // also set to false again further down.
         TogglePlayerConnection(true);
 
-        this.playerData = playerData1;
-        name.text = playerData1.name;
-        name1 = playerData1.name;
-        id1 = playerData1.id;
-        if (playerData1.profilePicture != null)
+        this.playerData = details;
+        name.text = details.name;
+        name1 = details.name;
+        id1 = details.id;
+        if (details.profilePicture != null)
         {
-            this.transform.Find("Profile_Picture").gameObject.GetComponent<MeshRenderer>().material.mainTexture = playerData1.profilePicture.texture;
+            this.transform.Find("Profile_Picture").gameObject.GetComponent<MeshRenderer>().material.mainTexture = details.profilePicture.texture;
         }
         else if (OnlinePlayersManager.instance.defaultPlayerSprite != null)
         {
@@ -90,7 +90,7 @@ public class Player : MonoBehaviour
 
         // Ids greater than zero are treated as real players and any other value as a bot.
         // int.Parse throws if the id is not a whole number.
-        if (int.Parse(playerData1.id) > 0)
+        if (int.Parse(details.id) > 0)
         {
             isBot = false;
         }

@@ -297,8 +297,7 @@ public class Scroller : MonoBehaviour
 		
 	void Scroll()
 	{
-        Vector3 distance;
-        distance = new Vector3();
+        Vector3 distance = new Vector3();
         distance.x = dragAmount;
         objectToScroll.Translate(distance);
 		ScrollBackgroundScroll ();

@@ -621,12 +621,12 @@ public class SocketController : MonoBehaviour
         serverRequest.Add(request);
         LogHandller.Log("sendRoomRequest call ");
     }
-    public void sendJoinRoomRequestForPlayWithFriend(string roomId1)
+    public void sendJoinRoomRequestForPlayWithFriend(string roomId)
     {
         string tempJson = JsonConvert.SerializeObject(new JoinRoomForPlaywithFriend
         {
             userId = GameManeger.SharedInstance.USER_ID.ToString(),
-            roomId = roomId1
+            roomId = roomId
         });
         object data = Json.Decode(tempJson);
         SocketRequest request = new SocketRequest();
