@@ -514,7 +514,7 @@ public class NumbersColliderScript : MonoBehaviour
 
     /// <summary>
     /// Queues a change for the server. chipsValue here holds the chip index, not its value, while
-    /// the loop above compares against the chip value.
+    /// the loop below compares against the chip value.
     /// </summary>
     void addToCurrentChips(GameObject gm, int chipsCount = 1)
     {

@@ -286,7 +286,7 @@ public class Player : MonoBehaviour
                 else
                 {
                     OnPutCoin(numberOnTable, bets.chipsValue);
-                    yield return new WaitForSeconds(0.1f);
+                    yield return new WaitForSeconds(ANIMATION_INTERVAL);
                 }
             }
         }
@@ -463,14 +463,14 @@ public class Player : MonoBehaviour
     /// <summary>
     /// true to show name false to Show Invite Button
     /// </summary>
-    /// <param name="isLeftThisPlayer"></param>
-    public void TogglePlayerConnection(bool isLeftThisPlayer)
+    /// <param name="isConnected"></param>
+    public void TogglePlayerConnection(bool isConnected)
     {
-        // The parameter means connected: true shows the seat, and false marks the player as gone.
-        isLeft = !isLeftThisPlayer;
-        name.gameObject.SetActive(isLeftThisPlayer);
+        // true shows the seat, and false marks the player as gone.
+        isLeft = !isConnected;
+        name.gameObject.SetActive(isConnected);
 
-        profilePicture.SetActive(isLeftThisPlayer);
+        profilePicture.SetActive(isConnected);
         if (GameState.Instance.CURRENT_STATE == GStates.PLAY_WITH_FRIENDS)
         {
             // The invite button only appears for an empty seat when playing with friends.

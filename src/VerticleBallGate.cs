@@ -355,10 +355,6 @@ public class VerticleBallGate : MonoBehaviour {
 
 
     
-    /// <summary>
-    /// Not read or written by any method of this class.
-    /// </summary>
-    static Dictionary<string, int> nb;
     
 
 }
