@@ -102,7 +102,6 @@ public class NumberSelectOnBoard : MonoBehaviour
             Touch touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Began)
             {
-                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 if (!UiManager.SharedInstance.Tutorial_Panal.activeInHierarchy)
                 {
                     // Holding a finger down repeats GetChipPlace every 0.15 s, so a long press

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 /// <summary>
 /// Gate on a wheel pocket that opens once, for the pocket matching the server's winning number, so
 /// the ball can drop there.
@@ -14,7 +12,6 @@ public class VerticleBallGate : MonoBehaviour {
         // Resetting the shared counter at start allows exactly one gate to open per spin.
         UiManager.SharedInstance.countOfColide = 0;
         serverNumberInt = 0;
-        Sequence tableWinnerTween = DOTween.Sequence();
     }
 
     /// <summary>
